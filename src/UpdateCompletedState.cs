@@ -1,0 +1,10 @@
+namespace ASPhere
+{
+    /// <summary>
+    /// Outcome reported when an update finishes.
+    /// </summary>
+    public enum UpdateCompletedState
+    {
+        Cancelled, Error, Succeeded
+    }
+}
