@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using ASPhere.Forms;
 using ASPhere.Files.DocumentFiles;
-using ASPhere.Controls.ListViewCustomcontrols;
 using System.Drawing;
 using ASPhere.UndoRedo;
 using ASPhere.IntelliSense;

@@ -1,6 +1,5 @@
 using System;
 using ASPhere.GraphicNodes;
-using ASPhere.Controls.TreeViewList;
 
 namespace ASPhere.Controls {
     /// <summary>

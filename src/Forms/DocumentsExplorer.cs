@@ -6,11 +6,8 @@ using FarsiLibrary.Win;
 using Org.System.Xml.Sax;
 
 using ASPhere.Controls;
-using ASPhere.ConsoleUtilities;
 using ASPhere.Files.DocumentFiles;
 using ASPhere.Files;
-using ASPhere.ProjectModel;
-using ASPhere.ProjectModel.ASProjects;
 using ASPhere.Properties;
 using System.Diagnostics;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using WeifenLuo.WinFormsUI.Docking;
 
-using ASPhere.Core;
 
 namespace ASPhere.Forms
 {

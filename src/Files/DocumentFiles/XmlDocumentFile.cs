@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ASPhere.Xml;
 using System.IO;
-using ASPhere.Parsing;
 using ASPhere.Changeable;
 
 namespace ASPhere.Files.DocumentFiles

@@ -1,18 +1,18 @@
 using System.IO;
-using ASPhere.DocumentFiles;
+using ASPhere.Files.DocumentFiles;
 
-namespace ASPhere
+namespace ASPhere.Files
 {
     /// <summary>
     /// One project entry: path, alias and kind. Alias starts as an empty string, never null.
     /// </summary>
-    public class ProjectFile
+    public class ProjectFileInfo
     {
 		private string path = "";
 		private string alias = "";
 		private FileType fileType;
 
-        public ProjectFile(string path, FileType type)
+        public ProjectFileInfo(string path, FileType type)
 		{
             this.path = path;
             fileType = type;
