@@ -1,0 +1,125 @@
+using System;
+
+using ASPhere.Changeable;
+using ASPhere.Xml;
+
+namespace ASPhere
+{
+	/// <summary>
+	/// An attribute of an element as the properties pane edits it: what the reference says of it,
+	/// and its value in the document. Changes are written through to the element's XmlAttribute,
+	/// which is added when the attribute is put into the output and removed when it is left out.
+	/// </summary>
+	public class AttributeInfo : NodeInfo
+	{
+		private XmlAttribute xmlAttribute;
+		private string value = string.Empty;
+		private string defaultValue = string.Empty;
+		private string options = string.Empty;
+		private bool required;
+		private bool insertIntoOutput;
+		private AttributeType type = AttributeType.String;
+
+		/// <summary>
+		/// An attribute found in the document that the reference does not describe.
+		/// </summary>
+		public AttributeInfo(ElementInfo parent, XmlAttribute attribute)
+		{
+			Parent = parent;
+			Name = attribute.Name;
+			AssignXmlAttribute(attribute);
+		}
+
+		/// <summary>
+		/// An attribute as the reference describes it; it is not in the output until assigned or
+		/// inserted.
+		/// </summary>
+		public AttributeInfo(string name, bool required, string description, string version, string defaultValue, string options, AttributeType type)
+		{
+			Name = name;
+			Description = description;
+			Version = version;
+			this.required = required;
+			this.defaultValue = defaultValue ?? string.Empty;
+			this.options = options ?? string.Empty;
+			this.type = type;
+			value = this.defaultValue;
+		}
+
+		public bool Required
+		{
+			get { return required; }
+		}
+
+		/// <summary>
+		/// The '|'-separated values the attribute may take; empty when it takes any.
+		/// </summary>
+		public string Options
+		{
+			get { return options; }
+		}
+
+		public string DefaultValue
+		{
+			get { return defaultValue; }
+		}
+
+		public AttributeType Type
+		{
+			get { return type; }
+		}
+
+		public string Value
+		{
+			get { return value; }
+			set
+			{
+				if (this.value == value)
+					return;
+				string oldValue = this.value;
+				this.value = value;
+				if (xmlAttribute != null)
+					xmlAttribute.Value = value;
+				OnChanged(new AttributeChangeEventArgs(this, oldValue));
+			}
+		}
+
+		/// <summary>
+		/// Whether the attribute stands in the element's text.
+		/// </summary>
+		public bool InsertIntoOutput
+		{
+			get { return insertIntoOutput; }
+			set
+			{
+				if (insertIntoOutput == value)
+					return;
+				insertIntoOutput = value;
+				if (Parent != null && Parent.OutputElement != null)
+				{
+					if (value)
+					{
+						xmlAttribute = new XmlAttribute(Name, this.value);
+						Parent.OutputElement.Attributes.Add(xmlAttribute);
+					}
+					else if (xmlAttribute != null)
+					{
+						Parent.OutputElement.Attributes.Remove(xmlAttribute);
+						xmlAttribute = null;
+					}
+				}
+				OnChanged(new AttributeInsertedChangedEventArgs(this));
+			}
+		}
+
+		/// <summary>
+		/// Binds the attribute to the one found in the document, taking its value.
+		/// </summary>
+		public void AssignXmlAttribute(XmlAttribute attribute)
+		{
+			xmlAttribute = attribute;
+			value = attribute.Value;
+			insertIntoOutput = true;
+		}
+	}
+}
