@@ -76,7 +76,7 @@ namespace ASPhere.GraphicNodes
 			var sf = new StringFormat();
 			sf.LineAlignment = StringAlignment.Center;
 
-			if ( style.NodeKind == GraphicNodeKind.Rectangle )
+			if ( style.NodeKind == GraphicNodeKind.Bubble )
 			{
 				using ( var fillBrush = new LinearGradientBrush( rect.Location, new Point( rect.X, rect.Y + rect.Height ), style.FillColor1, style.FillColor2 ) )
 				{
