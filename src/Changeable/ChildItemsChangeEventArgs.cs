@@ -7,7 +7,7 @@ namespace ASPhere.Changeable {
     public class ChildItemsChangeEventArgs<T> : ChangeEventArgs {
         public readonly ItemsChangedEventArgs<T> ItemsChanged;
 
-        public ChildItemsChangeEventArgs(object item, ItemsChangedEventArgs<T> itemsChanged,int lengthOffset) : base(item) {
+        public ChildItemsChangeEventArgs(object item, ItemsChangedEventArgs<T> itemsChanged, int lengthOffset = 0) : base(item) {
             ItemsChanged = itemsChanged;
         }
     }

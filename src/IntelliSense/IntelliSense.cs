@@ -335,7 +335,7 @@ namespace ASPhere.IntelliSense
 				int startExtend = 0;
 				// In a beginning tag, Position counts only the name, so the range is widened by
 				// one to include the '<'.
-				if (positionInNode.Type == PositionInsideNodeType.BeginningTag)
+				if (positionInNode.Type == PositionInsideNodeType.ElementName)
 					startExtend++;
 				string dynamicStart = targetNodeContent.Substring(textStart - startExtend, positionInNode.Position + startExtend);
 				string dynamicEnd = targetNodeContent.Substring(textStart - startExtend + positionInNode.Position + startExtend);
@@ -457,7 +457,7 @@ namespace ASPhere.IntelliSense
 				}
 				else
 				{
-					if (positionInNode.Type == PositionInsideNodeType.BeginningTag)
+					if (positionInNode.Type == PositionInsideNodeType.ElementName)
 					{
 						//<a
 						if (!AddElementISenseItems(iItemList, targetNode, positionInNode))
@@ -519,7 +519,7 @@ namespace ASPhere.IntelliSense
 			{
 				if (positionInNode.Type == PositionInsideNodeType.AttributeName ||
 					positionInNode.Type == PositionInsideNodeType.AttributeValue ||
-					positionInNode.Type == PositionInsideNodeType.BeginningTag)
+					positionInNode.Type == PositionInsideNodeType.ElementName)
 				{
 					AcceptISense(iItemList[0]);
 					return true;
