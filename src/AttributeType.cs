@@ -7,6 +7,6 @@ namespace ASPhere
     /// </summary>
     public enum AttributeType
     {
-        Int, String, Hash, TimeSpan
+        Int, String, Hash, TimeSpan, FilePath
     }
 }

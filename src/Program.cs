@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 
 using ASPhere.Forms;
 
@@ -18,9 +21,22 @@ namespace ASPhere
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Marshaling.Initialize();
+			InitializeReference();
 
 			Application.Run(new MainForm());
 			ShuttingDown = true;
+		}
+
+		/// <summary>
+		/// Hands the reference document of web.config elements, shipped in the program, to the
+		/// ReferenceDocumentManager before anything reads its Instance.
+		/// </summary>
+		internal static void InitializeReference()
+		{
+			XmlDocument reference = new XmlDocument();
+			using (Stream s = Assembly.GetExecutingAssembly().GetManifestResourceStream("ASPhere.reference.xml"))
+				reference.Load(s);
+			ReferenceDocumentManager.Initialize(reference);
 		}
 	}
 }

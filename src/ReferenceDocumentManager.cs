@@ -169,7 +169,7 @@ namespace ASPhere
             searchOpt = opt;
             List<TreeNodeEx> hierarchy = new List<TreeNodeEx>();
 
-            TreeNodeEx rootNode = new TreeNodeEx();
+            TreeNodeEx rootNode = new TreeNodeEx(rootElementName);
             ReadElementsToTreeView(
                 referenceDocument.DocumentElement,
                 rootNode, string.Empty);

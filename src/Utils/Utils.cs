@@ -68,11 +68,11 @@ namespace ASPhere.Utils
 		}
 
 		/// <summary>
-		/// Gives every line break in the text as Environment.NewLine.
+		/// Gives every line break in the text as "\r\n", the break the program writes.
 		/// </summary>
 		public static string ReplaceNewLineInString(string text)
 		{
-			return text.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", Environment.NewLine);
+			return text.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", "\r\n");
 		}
 
 		public static string GetWhiteSpaceString(char c, int count)

@@ -107,7 +107,7 @@ namespace ASPhere.Files.DocumentFiles
 				bool multipleElements = true;
 
 				// i == parts.Length - 1 means that element is last and testing expression is only fake
-				XmlElement refNode = ReferenceDocumentManager.Instance.GetReferenceElement(curPath, curDisplayPath);
+				System.Xml.XmlElement refNode = ReferenceDocumentManager.Instance.GetReferenceElement(curPath, curDisplayPath);
 				if (i == parts.Length - 1 && wasTesting && refNode != null) {
 					multipleElements = refNode.GetAttribute("multiple") == "true";
 				}
