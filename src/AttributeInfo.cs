@@ -1,6 +1,7 @@
 using System;
 
 using ASPhere.Changeable;
+using ASPhere.Collections;
 using ASPhere.Xml;
 
 namespace ASPhere
@@ -99,8 +100,11 @@ namespace ASPhere
 				{
 					if (value)
 					{
+						// Goes before the whitespace that may stand before the tag's end.
+						ChangeableItemsCollection<XmlAttribute> attributes = Parent.OutputElement.Attributes;
+						int index = attributes.Count > 0 && attributes[attributes.Count - 1] is XmlAttributeWhitespace ? attributes.Count - 1 : attributes.Count;
 						xmlAttribute = new XmlAttribute(Name, this.value);
-						Parent.OutputElement.Attributes.Add(xmlAttribute);
+						attributes.Insert(index, xmlAttribute);
 					}
 					else if (xmlAttribute != null)
 					{

@@ -11,8 +11,8 @@ namespace ASPhere.Tests
 {
 	public class DocumentTests
 	{
-		const string Config = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<configuration>\r\n\t<appSettings>\r\n\t\t<add key=\"a\" value=\"1\" />\r\n\t</appSettings>\r\n" +
-			"\t<system.web>\r\n\t\t<compilation debug=\"true\" />\r\n\t\t<pages />\r\n\t</system.web>\r\n</configuration>";
+		internal static readonly string Config = ("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<configuration>\r\n\t<appSettings>\r\n\t\t<add key=\"a\" value=\"1\" />\r\n\t</appSettings>\r\n" +
+			"\t<system.web>\r\n\t\t<compilation debug=\"true\" />\r\n\t\t<pages />\r\n\t</system.web>\r\n</configuration>").Replace("\r\n", Environment.NewLine);
 
 		public DocumentTests()
 		{
@@ -67,6 +67,7 @@ namespace ASPhere.Tests
 		[Fact]
 		public void CreateElementAddsMissingParentsOnceWithRequiredAttributes()
 		{
+			XmlSettings.Instance.SetBoolValue("DontInsertDefault", false);
 			ConfigDocumentFile doc = new ConfigDocumentFile();
 			Assert.NotNull(doc.DocumentElementInfo);
 			string path = @"configuration\system.web\authentication\forms";
@@ -103,16 +104,18 @@ namespace ASPhere.Tests
 			doc.Save(path, true, false);
 			Assert.Equal(doc.Text, File.ReadAllText(path));
 
-			Find(doc.DocumentElementInfo, "system.web").OutputElement.ChildNodes.Clear();
+			doc = OpenConfig("<configuration><appSettings/></configuration>");
+			doc.Formatter = new XmlFormatter();
 			XmlSettings.Instance.SetBoolValue("ReformatOnSave", true);
 			doc.Save(path, true, false);
-			Assert.Contains("<system.web>" + Environment.NewLine + "\t</system.web>", File.ReadAllText(path));
+			Assert.Equal("<configuration>" + Environment.NewLine + "\t<appSettings/>" + Environment.NewLine + "</configuration>", File.ReadAllText(path));
 		}
 
 		[Fact]
 		public void EachUndoFrameRestoresTheEarlierText()
 		{
 			ConfigDocumentFile doc = OpenConfig(Config);
+			doc.Formatter = new XmlFormatter();
 			ElementInfo root = doc.DocumentElementInfo;
 			ElementInfo web = Find(root, "system.web");
 			AttributeInfo debug = Find(web, "compilation").Attributes.First(a => a.Name == "debug");
@@ -185,7 +188,8 @@ namespace ASPhere.Tests
 		{
 			ConfigDocumentFile doc = OpenConfig(Config);
 			BackupManager.Instance.AddWatchedFile(doc);
-			typeof(BackupManager).GetField("interval", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(BackupManager.Instance, 0);
+			var watched = (System.Collections.Generic.Dictionary<DocumentFile, DateTime>)typeof(BackupManager).GetField("watchedFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(BackupManager.Instance);
+			watched[doc] = DateTime.Now.AddHours(-1);
 			typeof(BackupManager).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BackupManager.Instance, new object[] { null, EventArgs.Empty });
 
 			StoredFileInfo stored = BackupManager.Instance.StoredFiles.Single(s => s.AdditionalInfo == doc.Path);

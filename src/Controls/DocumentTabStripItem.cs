@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using FarsiLibrary.Win;
+using Alsing.SourceCode;
 using System.IO;
 using System.Windows.Forms;
 using ASPhere.Forms;

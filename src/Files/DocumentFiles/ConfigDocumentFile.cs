@@ -158,7 +158,7 @@ namespace ASPhere.Files.DocumentFiles
 				eInfo.IsInReference = false;
 			}
 			SetElementInfoParent(eInfo, parentInfo, index);
-			eInfo.PrepareAttributes(!isParsing);
+			eInfo.PrepareAttributes(creatingElement && !isParsing);
 
 			oldAddedNodes.Add(eInfo);
 
