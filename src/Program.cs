@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ASPhere.Forms;
+using ASPhere.Interop;
 
 namespace ASPhere
 {
@@ -18,13 +19,29 @@ namespace ASPhere
 		[STAThread]
 		public static void Main(string[] args)
 		{
+			// A running program takes the request, and this one ends.
+			ASPhereServer server = InterProcessClient.ConnectToServer();
+			if (server != null)
+			{
+				switch (args.Length > 0 ? args[0] : string.Empty)
+				{
+					case "-newconfig": server.NewConfigDocument(); break;
+					case "-newxml": server.NewXmlDocument(); break;
+					case "-newtext": server.NewTextDocument(); break;
+					default: server.Activate(); break;
+				}
+				return;
+			}
+
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Marshaling.Initialize();
 			InitializeReference();
+			InterProcessServer.Instance.Initialize();
 
 			Application.Run(new MainForm());
 			ShuttingDown = true;
+			InterProcessServer.Instance.Uninitialize();
 		}
 
 		/// <summary>

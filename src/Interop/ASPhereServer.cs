@@ -24,7 +24,7 @@ namespace ASPhere.Interop {
 			MainForm mainForm = Utils.Utils.FindMainForm();
 			if (mainForm != null) {
 				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
-					mainForm.CreateNewFile(DocumentFiles.FileType.WebConfig);
+					mainForm.CreateNewFile(Files.DocumentFiles.FileType.WebConfig);
 					mainForm.Activate();
 				})));
 			}
@@ -35,7 +35,7 @@ namespace ASPhere.Interop {
 			MainForm mainForm = Utils.Utils.FindMainForm();
 			if (mainForm != null) {
 				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
-					mainForm.CreateNewFile(DocumentFiles.FileType.XML);
+					mainForm.CreateNewFile(Files.DocumentFiles.FileType.XML);
 					mainForm.Activate();
 				})));
 			}
@@ -46,13 +46,20 @@ namespace ASPhere.Interop {
 			MainForm mainForm = Utils.Utils.FindMainForm();
 			if (mainForm != null) {
 				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
-					mainForm.CreateNewFile(DocumentFiles.FileType.Text);
+					mainForm.CreateNewFile(Files.DocumentFiles.FileType.Text);
 					mainForm.Activate();
 				})));
 			}
 		}
 
 		public void Activate() {
+			MethodInvoker invoker = null;
+			MainForm mainForm = Utils.Utils.FindMainForm();
+			if (mainForm != null) {
+				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
+					mainForm.Activate();
+				})));
+			}
 		}
 
 		public string GetExecutablePath() {
@@ -168,7 +175,7 @@ namespace ASPhere.Interop {
 						TypeFilterLevel = TypeFilterLevel.Full
 					});
 				}
-				ChannelServices.RegisterChannel(channel, true);
+				ChannelServices.RegisterChannel(channel, false);
 
 				GetRemoteObject();
 
@@ -249,7 +256,7 @@ namespace ASPhere.Interop {
 				channel = new TcpChannel(listDic, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider() {
 					TypeFilterLevel = TypeFilterLevel.Full
 				});
-				ChannelServices.RegisterChannel(channel, true);
+				ChannelServices.RegisterChannel(channel, false);
 				internalRef = RemotingServices.Marshal(internalServer, Utils.Utils.InstanceString);
 			}
 			else {
@@ -257,7 +264,7 @@ namespace ASPhere.Interop {
 				channel = new IpcChannel(listDic, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider() {
 					TypeFilterLevel = TypeFilterLevel.Full
 				});
-				ChannelServices.RegisterChannel(channel, true);
+				ChannelServices.RegisterChannel(channel, false);
 				internalRef = RemotingServices.Marshal(internalServer, "RemoteObject.rem");
 			}
 		}

@@ -61,6 +61,8 @@ namespace Alsing.Windows.Forms
 			box.AllowDrop = true;
 			box.Dock = DockStyle.Fill;
 			Controls.Add(box);
+			// Mono gives a new box a one-line height when it is first shown; lay it out again.
+			box.SizeChanged += delegate { if (box.Size != ClientSize) PerformLayout(); };
 
 			caret = new Caret(this);
 			selection = new Selection(this);

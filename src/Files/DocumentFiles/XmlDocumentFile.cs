@@ -495,6 +495,8 @@ namespace ASPhere.Files.DocumentFiles
 					xmlFormatter.FormatNode(node);
 				}
 				formatting = false;
+				// The views reload the formatted text.
+				OnChanged(new ASPhere.Changeable.ChangeEventArgs());
 			}
 		}
 
