@@ -10,6 +10,11 @@ namespace ASPhere.Tests
 {
 	public class StartTests
 	{
+		public StartTests()
+		{
+			Program.InitializeReference();
+		}
+
 		[Fact]
 		public void MainWindowOpensAndCloses()
 		{
