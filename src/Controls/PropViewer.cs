@@ -240,9 +240,9 @@ namespace ASPhere.Controls {
                 return;
 
             if (e is ASPhere.Changeable.AttributeChangeEventArgs && ((ASPhere.Changeable.AttributeChangeEventArgs)e).Attribute.Parent == currentElement) {
-                // While a row has focus, a rebuild would dispose it under the user's input, so
-                // attribute changes of this element are skipped then.
-                if (currentAttributeChanger == null) {
+                // While a row or an open details view has focus, a rebuild would dispose it under
+                // the user's input, so attribute changes of this element are skipped then.
+                if (currentAttributeChanger == null && !(ActiveControl is DetailsView)) {
                     ShowPropertiesInternal(currentElement);
                     return;
                 }
