@@ -245,14 +245,11 @@ namespace Alsing.Windows.Forms
 			caretOffset = ShiftOffset(caretOffset, prefix, changeEnd, delta);
 
 			updatingBox = true;
-			if (prefix == 0 && suffix == 0)
-				box.Text = after;
-			else
-			{
-				box.Select(prefix, changeEnd - prefix);
-				box.SelectedText = after.Substring(prefix, after.Length - prefix - suffix);
-			}
+			// The whole text is replaced: Mono's TextBox can draw its lines wrongly after a part
+			// of mixed line breaks is replaced.
+			box.Text = after;
 			SetBoxSelection();
+			box.ScrollToCaret();
 			updatingBox = false;
 		}
 
