@@ -72,12 +72,13 @@ namespace ASPhere
 
 		public string Value
 		{
-			get { return value; }
+			// Typing inside the value in the editor changes only the XmlAttribute, so it is read.
+			get { return xmlAttribute != null ? xmlAttribute.Value : value; }
 			set
 			{
-				if (this.value == value)
+				if (Value == value)
 					return;
-				string oldValue = this.value;
+				string oldValue = Value;
 				this.value = value;
 				if (xmlAttribute != null)
 					xmlAttribute.Value = value;

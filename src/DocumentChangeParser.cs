@@ -32,6 +32,12 @@ namespace ASPhere
 			get { return this.suspended; }
 		}
 
+		// A reloaded file hands over its new model.
+		public XmlDocument Document
+		{
+			set { this.document = value; }
+		}
+
 		public event EventHandler ParsingCompleted;
 
 		protected virtual void OnParsingCompleted(EventArgs e)
@@ -204,6 +210,10 @@ namespace ASPhere
 						{
 							//Nodes are <aaaaa> and <b/> and we need the inside of <aaaaa></aaaaa> to insert
 							nodeToModify = foundNodes.Node2;
+						}
+						else if (foundNodes.Node1.GetType() == typeof(XmlTextNode))
+						{
+							nodeToModify = foundNodes.Node1;
 						}
 						else
 						{

@@ -17,7 +17,8 @@ namespace ASPhere.IntelliSense
 		private IntelliForm iForm;
 		private PopupWindowHelper popupHelper;
 		private SyntaxBoxControl codeEditor;
-		private XmlDocument document;
+		// Read from the file each time: a reloaded file has a new model.
+		private XmlDocument document { get { return documentFile.OutputDocument; } }
 		private XmlDocumentFile documentFile;
 		private DocumentChangeParser changeParser;
 
@@ -72,7 +73,6 @@ namespace ASPhere.IntelliSense
 			// The popup helper is bound to the main form's window so the popup can be shown and
 			// closed over it.
 			this.popupHelper.AssignHandle(ASPhere.Utils.Utils.FindMainForm().Handle);
-			this.document = document.OutputDocument;
 			this.documentFile = document;
 			this.codeEditor = syntaxBox;
 			this.codeEditor.KeyPress += new KeyPressEventHandler(codeEditor_KeyPress);

@@ -213,6 +213,13 @@ namespace Alsing.Windows.Forms
 
 			int prefix, suffix;
 			FindChange(before, after, out prefix, out suffix);
+			// A change that fits in more than one place (typing "<" before "</") is moved back
+			// to end at the caret, where the user made it.
+			while (prefix > 0 && after.Length - suffix > box.SelectionStart && before[before.Length - suffix - 1] == after[after.Length - suffix - 1])
+			{
+				prefix--;
+				suffix++;
+			}
 			applyingBoxEdit = true;
 			try
 			{

@@ -136,13 +136,18 @@ namespace ASPhere.Files.DocumentFiles
 			outputDocument = XmlDocument.Load(file);
 			outputDocument.Changed += new EventHandler<ASPhere.Changeable.ChangeEventArgs>(outputDocument_Changed);
 			isParsed = isDocumentNodesParsed = false;
+			// A reload builds the tree anew, the editor's parser follows the new document, and
+			// the text is set before listeners hear of the change.
+			documentElementInfo = null;
+			if (changeParser != null)
+				changeParser.Document = outputDocument;
+			text = outputDocument.ToString();
 			Path = file;
 
 			OnChanged(new ASPhere.Changeable.ChangeEventArgs());
 			OnDocumentLoaded(EventArgs.Empty);
 
 			IsSaved = true;
-			text = outputDocument.ToString();
 		}
 
 		/// <summary>
