@@ -110,6 +110,7 @@ namespace ASPhere
 					else if (xmlAttribute != null)
 					{
 						Parent.OutputElement.Attributes.Remove(xmlAttribute);
+						this.value = xmlAttribute.Value;
 						xmlAttribute = null;
 					}
 				}
