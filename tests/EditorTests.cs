@@ -347,12 +347,15 @@ namespace ASPhere.Tests
 		public void AFileChangedOnDiskIsOfferedAndReloaded()
 		{
 			DocumentTabStripItem tab = Open("web.config", DocumentTests.Config);
+			Delete(tab, DocumentTests.Config.IndexOf("<appSettings>") - 1, 1);
+			Assert.True(tab.CanUndo);
 			string path = tab.Document.Path, changed = DocumentTests.Config.Replace("<pages />", "<trace />");
 			File.WriteAllText(path, changed);
 			for (DateTime until = DateTime.Now.AddSeconds(10); !tab.Document.FileSystemReportsChange && DateTime.Now < until; System.Threading.Thread.Sleep(20))
 				Application.DoEvents();
 			Answer<ReloadChangedDocsForm>("Yes", f => Assert.Contains(f.Controls.OfType<Label>(), l => l.Text.Contains(path)), () => Raise(form, "OnActivated", EventArgs.Empty));
 			Assert.Equal(changed, tab.CodeEditor.Document.Text);
+			Assert.False(tab.CanUndo);
 			Assert.Contains("trace", DesignView(tab));
 			InStep(tab);
 

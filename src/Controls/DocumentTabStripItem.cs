@@ -220,6 +220,7 @@ namespace ASPhere.Controls
 			document.DocumentPathChanged += document_DocumentPathChanged;
 			document.DocumentFileSaving += document_DocumentFileSaving;
 			document.DocumentFileSaved += document_DocumentFileSaved;
+			document.DocumentLoaded += document_DocumentLoaded;
 
 			// Show the code
 			SetCodeEditorText();
@@ -293,6 +294,19 @@ namespace ASPhere.Controls
 		{
 			// Save the changed mark
 			syntaxBox.Document.SaveRevisionMark();
+		}
+		private void document_DocumentLoaded(object sender, EventArgs e)
+		{
+			// A reloaded text is not undoable either: its histories start empty again, and the
+			// change parser takes the empty history as its baseline.
+			if (changeParser != null) { changeParser.Suspend(); }
+			syntaxBox.Document.UndoBuffer.Clear();
+			syntaxBox.Document.UndoStep = 0;
+			if (changeParser != null) { changeParser.Resume(); }
+			undoCausedStack.Clear();
+			redoCausedStack.Clear();
+			undoRedoStack.ClearUndoRedo();
+			OnUndoRedoChanged(EventArgs.Empty);
 		}
 		private void document_DocumentPathChanged(object sender, EventArgs e)
 		{
