@@ -469,16 +469,30 @@ namespace ASPhere.Forms
 			foreach (StoredFileInfo info in restore ?? new StoredFileInfoCollection())
 			{
 				DocumentFile document = DocumentFileUtil.CreateDocumentFile(DocumentFileUtil.GetFileType(Path.GetExtension(info.Path).ToLower()));
+				string text;
 				try
 				{
-					document.Text = File.ReadAllText(info.Path);
+					text = File.ReadAllText(info.Path);
 				}
 				catch (Exception e)
 				{
-					if (!(e is IOException || e is UnauthorizedAccessException || e is Org.System.Xml.Sax.SaxParseException))
+					if (!(e is IOException || e is UnauthorizedAccessException))
 						throw;
 					ShowError(string.Format("{0}\n{1}", Strings.ErrorLoadingFile, e.Message));
 					continue;
+				}
+				try
+				{
+					document.Text = text;
+				}
+				catch (Org.System.Xml.Sax.SaxParseException e)
+				{
+					// Unfinished XML is offered as plain text, as opening a file does.
+					if (MessageBox.Show(this, string.Format("{0}\n\n{1}. Line {2}, Char {3}\n\n{4}", Strings.ErrorLoadingFile, e.Message, e.Error.LineNumber, e.Error.ColumnNumber, Strings.OpenInPlain),
+						Strings.ErrorWhileLoading, MessageBoxButtons.YesNo, MessageBoxIcon.Error) != DialogResult.Yes)
+						continue;
+					document = new DocumentFile();
+					document.Text = text;
 				}
 				string original = info.AdditionalInfo ?? string.Empty;
 				if (Path.IsPathRooted(original) && Directory.Exists(Path.GetDirectoryName(original)))
