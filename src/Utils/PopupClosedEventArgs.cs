@@ -14,20 +14,9 @@ namespace ASPhere.Utils
     public delegate void PopupCancelEventHandler(object sender, PopupCancelEventArgs e);
 
     /// <summary>
-    /// Data for the PopupClosed event: the popup form that was closed.
+    /// The data of a closed popup; the program hands none on.
     /// </summary>
     public class PopupClosedEventArgs : System.EventArgs
     {
-        private Form popup;
-
-        public Form Popup
-        {
-            get { return popup; }
-        }
-
-        public PopupClosedEventArgs(Form popup)
-        {
-            this.popup = popup;
-        }
     }
 }

@@ -28,28 +28,6 @@ namespace ASPhere.Utils
         private Control focusedControl;
 
         /// <summary>
-        /// Raised after the popup has closed.
-        /// </summary>
-        public event PopupClosedEventHandler PopupClosed;
-
-        /// <summary>
-        /// Raised when a mouse button is pressed outside the popup, before it is closed.
-        /// </summary>
-        public event PopupCancelEventHandler PopupCancel;
-
-        protected virtual void OnPopupClosed(PopupClosedEventArgs e)
-        {
-            if (PopupClosed != null)
-                PopupClosed(this, e);
-        }
-
-        protected virtual void OnPopupCancel(PopupCancelEventArgs e)
-        {
-            if (PopupCancel != null)
-                PopupCancel(this, e);
-        }
-
-        /// <summary>
         /// Shows the popup owned by owner, its top-left corner at the screen point. A popup still
         /// open from an earlier call is closed first.
         /// </summary>
@@ -89,8 +67,7 @@ namespace ASPhere.Utils
 
         private void popup_Closed(object sender, EventArgs e)
         {
-            Form closed = popup;
-            closed.Closed -= new EventHandler(popup_Closed);
+            popup.Closed -= new EventHandler(popup_Closed);
             Application.RemoveMessageFilter(this);
             popup = null;
 
@@ -100,8 +77,6 @@ namespace ASPhere.Utils
                 owner.ActiveControl.Focus();
             focusedControl = null;
             owner = null;
-
-            OnPopupClosed(new PopupClosedEventArgs(closed));
         }
 
         /// <summary>
@@ -154,14 +129,8 @@ namespace ASPhere.Utils
                 case WM_NCLBUTTONDOWN:
                 case WM_NCRBUTTONDOWN:
                 case WM_NCMBUTTONDOWN:
-                    Point cursor = Control.MousePosition;
-                    if (!IsOnPopup(m.HWnd, cursor))
-                    {
-                        PopupCancelEventArgs e = new PopupCancelEventArgs(popup, cursor);
-                        OnPopupCancel(e);
-                        if (!e.Cancel)
-                            ClosePopup();
-                    }
+                    if (!IsOnPopup(m.HWnd, Control.MousePosition))
+                        ClosePopup();
                     break;
             }
             // The click still reaches its target, e.g. it places the caret in the editor.
