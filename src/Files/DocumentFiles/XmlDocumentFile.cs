@@ -158,9 +158,8 @@ namespace ASPhere.Files.DocumentFiles
 		{
 			// if user made save then reformat
 			if (userAction && !backup && xmlFormatter != null && XmlSettings.Instance.GetBoolValue("ReformatOnSave")) {
+				// Reformat reloads the text into the views.
 				Reformat();
-				// force reloading text
-				OnChanged(new ASPhere.Changeable.ChangeEventArgs());
 			}
 
 			String text = outputDocument.ToString();
