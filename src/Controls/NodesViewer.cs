@@ -22,7 +22,6 @@ namespace ASPhere.Controls
 		private List<GraphicElementInfo> nodes = new List<GraphicElementInfo>();
 
 		private NodeStyle normalStyle, normalSelectedStyle, rootStyle, rootSelectedStyle, notFoundStyle, notFoundSelectedStyle;
-		private GraphicNodeKind nodeKind;
 		private Size nodeSize;
 		private int nodeSpacing, nodeIndent;
 		private bool showRoot;
@@ -85,7 +84,9 @@ namespace ASPhere.Controls
 			rootSelectedStyle = (NodeStyle)s.GetObjectValue("RootSelectedNodeStyle", typeof(NodeStyle));
 			notFoundStyle = (NodeStyle)s.GetObjectValue("NotFoundNodeStyle", typeof(NodeStyle));
 			notFoundSelectedStyle = (NodeStyle)s.GetObjectValue("NotFoundSelectedNodeStyle", typeof(NodeStyle));
-			nodeKind = (GraphicNodeKind)s.GetObjectValue("NodeKind", typeof(GraphicNodeKind));
+			GraphicNodeKind nodeKind = (GraphicNodeKind)s.GetObjectValue("NodeKind", typeof(GraphicNodeKind));
+			foreach (NodeStyle style in new NodeStyle[] { normalStyle, normalSelectedStyle, rootStyle, rootSelectedStyle, notFoundStyle, notFoundSelectedStyle })
+				style.NodeKind = nodeKind;
 			nodeSize = (Size)s.GetObjectValue("NodeSize", typeof(Size));
 			nodeSpacing = s.GetIntValue("NodeSpacing");
 			nodeIndent = s.GetIntValue("NodeIndent");
@@ -171,7 +172,6 @@ namespace ASPhere.Controls
 				NodeStyle style = node.WrongVersion ? (selected ? notFoundSelectedStyle : notFoundStyle)
 					: root ? (selected ? rootSelectedStyle : rootStyle)
 					: (selected ? normalSelectedStyle : normalStyle);
-				style.NodeKind = nodeKind;
 				NodesUtility.DrawNode(e.Graphics, new Rectangle(node.Location, node.Size), node.Element, Point.Empty, style);
 			}
 		}
