@@ -468,37 +468,18 @@ namespace ASPhere.Forms
 			System.Collections.Generic.List<DocumentFile> documents = new System.Collections.Generic.List<DocumentFile>();
 			foreach (StoredFileInfo info in restore ?? new StoredFileInfoCollection())
 			{
-				DocumentFile document = DocumentFileUtil.CreateDocumentFile(DocumentFileUtil.GetFileType(Path.GetExtension(info.Path).ToLower()));
-				string text;
-				try
-				{
-					text = File.ReadAllText(info.Path);
-				}
-				catch (Exception e)
-				{
-					if (!(e is IOException || e is UnauthorizedAccessException))
-						throw;
-					ShowError(string.Format("{0}\n{1}", Strings.ErrorLoadingFile, e.Message));
+				// Loaded as opening a file does, so unfinished XML is offered as plain text.
+				DocumentFile document;
+				if (!DocumentFileUtil.CreateAndLoadDocumentFile(info.Path, out document))
 					continue;
-				}
-				try
-				{
-					document.Text = text;
-				}
-				catch (Org.System.Xml.Sax.SaxParseException e)
-				{
-					// Unfinished XML is offered as plain text, as opening a file does.
-					if (MessageBox.Show(this, string.Format("{0}\n\n{1}. Line {2}, Char {3}\n\n{4}", Strings.ErrorLoadingFile, e.Message, e.Error.LineNumber, e.Error.ColumnNumber, Strings.OpenInPlain),
-						Strings.ErrorWhileLoading, MessageBoxButtons.YesNo, MessageBoxIcon.Error) != DialogResult.Yes)
-						continue;
-					document = new DocumentFile();
-					document.Text = text;
-				}
 				string original = info.AdditionalInfo ?? string.Empty;
 				if (Path.IsPathRooted(original) && Directory.Exists(Path.GetDirectoryName(original)))
 					document.Path = original;
 				else
+				{
+					document.Path = string.Empty;
 					document.Alias = original;
+				}
 				documents.Add(document);
 			}
 			BackupManager.Instance.RemoveAllWatchedFiles();
