@@ -104,7 +104,7 @@ namespace ASPhere
 						// Goes before the whitespace that may stand before the tag's end.
 						ChangeableItemsCollection<XmlAttribute> attributes = Parent.OutputElement.Attributes;
 						int index = attributes.Count > 0 && attributes[attributes.Count - 1] is XmlAttributeWhitespace ? attributes.Count - 1 : attributes.Count;
-						xmlAttribute = new XmlAttribute(Name, this.value);
+						BindXmlAttribute(new XmlAttribute(Name, this.value));
 						attributes.Insert(index, xmlAttribute);
 					}
 					else if (xmlAttribute != null)
@@ -123,9 +123,28 @@ namespace ASPhere
 		/// </summary>
 		public void AssignXmlAttribute(XmlAttribute attribute)
 		{
+			BindXmlAttribute(attribute);
+			insertIntoOutput = true;
+		}
+
+		private void BindXmlAttribute(XmlAttribute attribute)
+		{
 			xmlAttribute = attribute;
 			value = attribute.Value;
-			insertIntoOutput = true;
+			attribute.Changed += xmlAttribute_Changed;
+		}
+
+		/// <summary>
+		/// A value typed into the text changes only the XmlAttribute; it is reported as a change
+		/// of this attribute, as the Value setter reports its own.
+		/// </summary>
+		private void xmlAttribute_Changed(object sender, ChangeEventArgs e)
+		{
+			if (sender != xmlAttribute || xmlAttribute.Value == value)
+				return;
+			string oldValue = value;
+			value = xmlAttribute.Value;
+			OnChanged(new AttributeChangeEventArgs(this, oldValue));
 		}
 	}
 }

@@ -314,14 +314,15 @@ namespace ASPhere
                 {
                     //find the element in reference
                     string elementFullPath = element.Text;
-                    // The path is built root first from node texts, joined with '\'.
+                    // The path is built root first from node texts, joined with '\': the display
+                    // path. The node's FullPath holds the element names.
                     TreeNode parentNode;
                     for (parentNode = element.Parent;
                         parentNode != null;
                         parentNode = parentNode.Parent)
                         elementFullPath = parentNode.Text + @"\" + elementFullPath;
                     
-                    XmlElement refElement = GetReferenceElement(elementFullPath);
+                    XmlElement refElement = GetReferenceElement(((TreeNodeEx)element).FullPath, elementFullPath);
                     if (refElement != null)
                     {
                         //search attributes

@@ -33,7 +33,7 @@ namespace ASPhere.Tests
 			target.GetType().GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(target, args);
 		}
 
-		static IEnumerable<Control> All(Control c)
+		internal static IEnumerable<Control> All(Control c)
 		{
 			return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 		}
@@ -106,7 +106,7 @@ namespace ASPhere.Tests
 			PropertiesExplorer explorer = new PropertiesExplorer();
 			try
 			{
-				using (Host(explorer))
+				using (Form host = Host(explorer))
 				{
 					ReferenceDocumentManager.Instance.AspVersion = "2.0";
 					explorer.ShowProperties(compilation);
@@ -134,8 +134,12 @@ namespace ASPhere.Tests
 					Assert.Same(details, rows[i].DetailsView);
 					Assert.Equal(nextTop + details.Height, rows[i + 1].Top);
 					Assert.True(details.Top >= rows[i].Bottom - 2);
+					// The focus is elsewhere (no row has it), and under Mono a click on the arrows
+					// doesn't give it to the box.
+					TextBox elsewhere = new TextBox();
+					host.Controls.Add(elsewhere);
+					elsewhere.Focus();
 					NumericUpDown number = details.Controls.OfType<NumericUpDown>().Single();
-					number.Focus();
 					number.Value = 120;
 					Assert.Contains("batchTimeout=\"120\"", doc.Text);
 					Assert.False(details.IsDisposed);

@@ -150,6 +150,7 @@ namespace ASPhere.Tests
 		[InlineData(SearchOptions.ElementName | SearchOptions.IgnoreCase, "CUSTOM", "customErrors")]
 		[InlineData(SearchOptions.ElementDescription, "key/value", "appSettings")]
 		[InlineData(SearchOptions.AttributeName, "loginUrl", "forms")]
+		[InlineData(SearchOptions.AttributeName, "providerName", "add (connection)")]
 		[InlineData(SearchOptions.AttributeDescription, "debug symbols", "compilation")]
 		public void ReferenceSearchKeepsMatchesAndTheirParents(SearchOptions options, string filter, string expected)
 		{

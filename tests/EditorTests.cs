@@ -277,6 +277,17 @@ namespace ASPhere.Tests
 				InStep(tab);
 			}
 			Assert.DoesNotContain("pages", DesignView(tab));
+
+			// A value typed into the text reaches the properties pane's row, and its one undo step too.
+			Func<string> debugRow = () => ControlsTests.All(form).OfType<AttributeChanger>().Single(r => r.Attribute.Name == "debug").AttributeText;
+			MoveTo(tab, edited.IndexOf("false\"") + 5);
+			Assert.Equal("false", debugRow());
+			Type(tab, "8");
+			Assert.Equal("false8", debugRow());
+			Menu("Edit", "Undo");
+			Assert.Equal(edited, tab.CodeEditor.Document.Text);
+			Assert.Equal("false", debugRow());
+			InStep(tab);
 		}
 
 		[Fact]

@@ -64,6 +64,25 @@ namespace ASPhere.Tests
 		}
 
 		/// <summary>
+		/// Runs the action and answers the modal windows it opens, in turn, each with the next answer.
+		/// </summary>
+		static void Answer(Action action, params Action<Form>[] answers)
+		{
+			int next = 0;
+			Form answered = null;
+			EventHandler idle = delegate
+			{
+				Form shown = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+				if (shown != null && shown != answered && next < answers.Length)
+					answers[next++](answered = shown);
+			};
+			Application.Idle += idle;
+			try { action(); }
+			finally { Application.Idle -= idle; }
+			Assert.Equal(answers.Length, next);
+		}
+
+		/// <summary>
 		/// Closes the window without the question for unsaved documents.
 		/// </summary>
 		static void Close(MainForm form)
@@ -146,6 +165,21 @@ namespace ASPhere.Tests
 					Call(form, "SetProject", typeof(ProjectFile), loaded);
 					Assert.Equal(versions[versions.Length - 1], ReferenceDocumentManager.Instance.AspVersion);
 					Assert.Equal(new[] { config }, PaneFiles(explorer));
+
+					// OpenProject refuses a file without a name, or with a file type there is none of,
+					// with a message; the pane keeps its project.
+					foreach (string refused in new[] { "<project targetVersion=\"4.0\" />", "<project name=\"P\"><file path=\"a.config\" fileType=\"Config\" /></project>" })
+					{
+						string file = DocumentTests.TempFile("refused.aspproj", refused);
+						Answer(() => typeof(MainForm).GetMethod("OpenProject", Private, null, Type.EmptyTypes, null).Invoke(form, null),
+							dialog =>
+							{
+								ControlsTests.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+								ControlsTests.All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+							},
+							message => ControlsTests.All(message).OfType<Button>().Single().PerformClick());
+						Assert.Same(loaded, explorer.Project);
+					}
 				}
 				finally
 				{

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,14 +19,27 @@ namespace ASPhere.Tests
 		[Fact]
 		public void MainWindowOpensAndCloses()
 		{
+			XmlSettings.Instance.Reset();
 			using (MainForm form = new MainForm())
 			{
 				form.Show();
 				Application.DoEvents();
 				Assert.Same(form, Utils.Utils.FindMainForm());
+				// A search option toggled in the reference pane is kept for the next start.
+				Assert.False(Nodes(form).SearchAttributeName);
+				((ToolStripMenuItem)typeof(NodesExplorer).GetField("searchAttrName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Nodes(form))).PerformClick();
 				form.Close();
 			}
 			Assert.Null(Utils.Utils.FindMainForm());
+			Assert.True(XmlSettings.Instance.GetBoolValue("SearchAttrName"));
+			using (MainForm form = new MainForm())
+				Assert.True(Nodes(form).SearchAttributeName);
+			XmlSettings.Instance.Reset();
+		}
+
+		static NodesExplorer Nodes(MainForm form)
+		{
+			return (NodesExplorer)typeof(MainForm).GetField("nodesExplorer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
 		[Fact]

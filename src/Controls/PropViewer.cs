@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using System.Linq;
 using ASPhere.Utils;
 
 namespace ASPhere.Controls {
@@ -240,9 +241,11 @@ namespace ASPhere.Controls {
                 return;
 
             if (e is ASPhere.Changeable.AttributeChangeEventArgs && ((ASPhere.Changeable.AttributeChangeEventArgs)e).Attribute.Parent == currentElement) {
-                // While a row or an open details view has focus, a rebuild would dispose it under
-                // the user's input, so attribute changes of this element are skipped then.
-                if (currentAttributeChanger == null && !(ActiveControl is DetailsView)) {
+                // While a row has focus or a details view is open, a rebuild would dispose it under
+                // the user's input (under Mono a click on a details view's arrows doesn't focus it),
+                // so attribute changes of this element are skipped then; each row follows its
+                // attribute's value itself.
+                if (currentAttributeChanger == null && !Controls.OfType<DetailsView>().Any()) {
                     ShowPropertiesInternal(currentElement);
                     return;
                 }

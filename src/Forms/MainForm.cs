@@ -105,7 +105,7 @@ namespace ASPhere.Forms
 			projectExplorer.OpenFileClicked += delegate { OpenProjectFile(); };
 			projectExplorer.ExcludeFromProjectClicked += delegate { ExcludeFromProject(); };
 			UpdateManager.Instance.CheckCompleted += delegate(object sender, UpdateCheckCompletedEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => UpdateCheckCompleted(e))); };
-			UpdateManager.Instance.ErrorOccured += delegate(object sender, ASPhere.ErrorEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => ShowError(e.Exception.Message))); };
+			UpdateManager.Instance.ErrorOccured += delegate(object sender, ASPhere.ErrorEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => UpdateCheckCompleted(new UpdateCheckCompletedEventArgs(e.Exception)))); };
 			UpdateManager.Instance.DownloadProgressChanged += delegate(object sender, DownloadProgressChangedEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => statusLabel.Text = string.Format("Downloading the update: {0} of {1} bytes", e.DownloadedBytes, e.TotalBytes))); };
 			UpdateManager.Instance.UpdateCompleted += delegate(object sender, UpdateCompletedEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => UpdateCompleted(e))); };
 			SelectionChanged();
@@ -171,6 +171,13 @@ namespace ASPhere.Forms
 			}
 			if (!e.Cancel)
 			{
+				XmlSettings.Instance.BeginUpdate();
+				XmlSettings.Instance.SetBoolValue("SearchElName", nodesExplorer.SearchElementName);
+				XmlSettings.Instance.SetBoolValue("SearchElDesc", nodesExplorer.SearchElementDescription);
+				XmlSettings.Instance.SetBoolValue("SearchAttrName", nodesExplorer.SearchAttributeName);
+				XmlSettings.Instance.SetBoolValue("SearchAttrDesc", nodesExplorer.SearchAttributeDescription);
+				XmlSettings.Instance.SetBoolValue("SearchIgnoreCase", nodesExplorer.SearchIgnoreCase);
+				XmlSettings.Instance.EndUpdate();
 				documentsExplorer.ClearAllTabs();
 				BackupManager.Uninitialize();
 			}
@@ -228,7 +235,7 @@ namespace ASPhere.Forms
 				using (SaveFileDialog dialog = new SaveFileDialog())
 				{
 					dialog.Filter = DOCUMENT_FILTER;
-					dialog.FilterIndex = (int)DocumentFileUtil.GetFileType(document) + 1;
+					dialog.FilterIndex = Array.IndexOf(new FileType[] { FileType.WebConfig, FileType.XML, FileType.Text }, DocumentFileUtil.GetFileType(document)) + 1;
 					dialog.FileName = string.IsNullOrEmpty(path) ? document.Alias : Path.GetFileName(path);
 					if (dialog.ShowDialog(this) != DialogResult.OK)
 						return false;
@@ -383,7 +390,8 @@ namespace ASPhere.Forms
 				}
 				catch (Exception e)
 				{
-					if (!(e is IOException || e is UnauthorizedAccessException || e is System.Xml.XmlException))
+					// ProjectFile.Load refuses a file without a name (Exception) or with an unknown fileType (ArgumentException).
+					if (!(e is IOException || e is UnauthorizedAccessException || e is System.Xml.XmlException || e is ArgumentException || e.GetType() == typeof(Exception)))
 						throw;
 					ShowError(string.Format("{0}\n{1}", Strings.ErrorLoadingProjectFile, e.Message));
 					return;

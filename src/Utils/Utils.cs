@@ -45,9 +45,20 @@ namespace ASPhere.Utils
 			return Array.IndexOf(versions.Split('|'), current) >= 0;
 		}
 
+		/// <summary>
+		/// Opens the address in the system's browser. Mono's shell execute finds xdg-open but
+		/// doesn't start it, so that is started by name when the shell execute fails.
+		/// </summary>
 		public static void FollowLink(string url)
 		{
-			Process.Start(url);
+			try
+			{
+				Process.Start(url);
+			}
+			catch (Win32Exception)
+			{
+				Process.Start("xdg-open", "\"" + url + "\"");
+			}
 		}
 
 		/// <summary>
