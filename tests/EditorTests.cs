@@ -354,16 +354,28 @@ namespace ASPhere.Tests
 			InStep(tab);
 		}
 
+		static bool WatcherReports(DocumentTabStripItem tab, int seconds)
+		{
+			for (DateTime until = DateTime.Now.AddSeconds(seconds); !tab.Document.FileSystemReportsChange && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+				Application.DoEvents();
+			return tab.Document.FileSystemReportsChange;
+		}
+
 		[Fact]
 		public void AFileChangedOnDiskIsOfferedAndReloaded()
 		{
 			DocumentTabStripItem tab = Open("web.config", DocumentTests.Config);
 			Delete(tab, DocumentTests.Config.IndexOf("<appSettings>") - 1, 1);
 			Assert.True(tab.CanUndo);
+			// The program's own save is not an outside change, also when the watcher reports it
+			// after Save has ended, on its own thread (as Mono's does).
+			Menu("File", "Save");
+			typeof(DocumentFile).GetMethod("fsw_Changed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab.Document, new object[] { null,
+				new FileSystemEventArgs(WatcherChangeTypes.Changed, Path.GetDirectoryName(tab.Document.Path), Path.GetFileName(tab.Document.Path)) });
+			Assert.False(WatcherReports(tab, 2));
 			string path = tab.Document.Path, changed = DocumentTests.Config.Replace("<pages />", "<trace />");
 			File.WriteAllText(path, changed);
-			for (DateTime until = DateTime.Now.AddSeconds(10); !tab.Document.FileSystemReportsChange && DateTime.Now < until; System.Threading.Thread.Sleep(20))
-				Application.DoEvents();
+			Assert.True(WatcherReports(tab, 10));
 			Answer<ReloadChangedDocsForm>("Yes", f => Assert.Contains(f.Controls.OfType<Label>(), l => l.Text.Contains(path)), () => Raise(form, "OnActivated", EventArgs.Empty));
 			Assert.Equal(changed, tab.CodeEditor.Document.Text);
 			Assert.False(tab.CanUndo);

@@ -227,14 +227,20 @@ namespace ASPhere.Controls
             }
         }
 
+        // Mono doesn't move a hidden control with its anchor, so the button shown takes the place
+        // of the one that was showing.
         private void SetRemoveImage()
         {
+            if (addPictBox.Visible)
+                remPictBox.Location = addPictBox.Location;
             addPictBox.Visible = false;
             remPictBox.Visible = true;
         }
 
         private void SetAddImage()
         {
+            if (remPictBox.Visible)
+                addPictBox.Location = remPictBox.Location;
             addPictBox.Visible = true;
             remPictBox.Visible = false;
         }
@@ -250,6 +256,7 @@ namespace ASPhere.Controls
             // The down arrow raises IsExpanded false and the up arrow raises true; each click
             // swaps which arrow is visible.
             OnExpanderClicked(new ExpanderClickedEventArgs(false));
+            arrowUpPictBox.Location = arrowDownPictBox.Location;
             arrowUpPictBox.Visible = true;
             arrowDownPictBox.Visible = false;
         }
@@ -257,6 +264,7 @@ namespace ASPhere.Controls
         private void arrowUpPictBox_Click(object sender, EventArgs e)
         {
             OnExpanderClicked(new ExpanderClickedEventArgs(true));
+            arrowDownPictBox.Location = arrowUpPictBox.Location;
             arrowDownPictBox.Visible = true;
             arrowUpPictBox.Visible = false;
         }

@@ -103,6 +103,8 @@ namespace ASPhere.Controls
 						break;
 
 					case DocumentTabStripView.CodeEditorView:
+						// Mono's SplitContainer doesn't open the other panel as .NET's does.
+						splitContainer1.Panel2Collapsed = false;
 						splitContainer1.Panel1Collapsed = true;
 						toolStripButtonCode.Checked = true;
 						toolStripButtonDesign.Checked = false;
@@ -110,6 +112,7 @@ namespace ASPhere.Controls
 						break;
 
 					case DocumentTabStripView.DesignView:
+						splitContainer1.Panel1Collapsed = false;
 						splitContainer1.Panel2Collapsed = true;
 						toolStripButtonDesign.Checked = true;
 						toolStripButtonCode.Checked = false;

@@ -145,7 +145,9 @@ namespace ASPhere.Forms {
 				// all rows; e.g. height 155, 17-pixel rows: 9 rows = 153, and 5 items give 85.
 				int minheight = Math.Min(items.Count, 3) * itemHeight;
 				int maxheight = (int)Math.Round((float)this.Height / itemHeight) * itemHeight;
-				SetClientSizeCore(ClientSize.Width, Math.Max(minheight, Math.Min(maxheight, items.Count * itemHeight)));
+				// The height is set from the frame the window really has: Mono leaves the caption out
+				// of SetClientSizeCore, and draws it once the form is shown.
+				this.Height += Math.Max(minheight, Math.Min(maxheight, items.Count * itemHeight)) - ClientSize.Height;
             }
 			
 			enableSizeChange = true;
@@ -174,6 +176,8 @@ namespace ASPhere.Forms {
         protected override void OnShown(EventArgs e)
         {
         	base.OnShown (e);
+        	// Sized again with the frame the shown window has.
+        	SetFormSize();
         	
         	// Resizes before the form is first shown do not count.
         	sizeChanged = false;

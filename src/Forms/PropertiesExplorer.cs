@@ -39,6 +39,9 @@ namespace ASPhere.Forms
             lblDescription.Text = text;
             this.url = URL + url;
             msdnImageButton.Visible = !string.IsNullOrEmpty(url);
+            // Mono doesn't move a hidden control with its anchor: the button goes back to the
+            // panel's bottom right corner.
+            msdnImageButton.Location = new System.Drawing.Point(panel1.ClientSize.Width - msdnImageButton.Width - 2, panel1.ClientSize.Height - msdnImageButton.Height - 2);
         }
 
         private void propViewer_ControlGotFocus(object sender, EventArgs e)

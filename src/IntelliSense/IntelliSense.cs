@@ -167,11 +167,12 @@ namespace ASPhere.IntelliSense
 			}
 
 			// Space and Escape mark the popup as cancelled, so the next whitespace does not reopen
-			// it at once.
+			// it at once. Space closes it in iForm_KeyPress, once the space is written.
 			if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Space)
 			{
 				intelliSenseCancelled = true;
-				popupHelper.ClosePopup();
+				if (e.KeyCode == Keys.Escape)
+					popupHelper.ClosePopup();
 			}
 			else if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right)
 			{
@@ -199,6 +200,8 @@ namespace ASPhere.IntelliSense
 				codeEditor.Caret.MoveRight(false);
 				if (iForm != null)
 					iForm.SelectItemByFilter(iForm.Filter + text);
+				if (e.KeyChar == ' ')
+					popupHelper.ClosePopup();
 			}
 			else
 			{

@@ -190,6 +190,7 @@ namespace ASPhere.Files.DocumentFiles
                 if (!backup)
                 {
                     this.Path = file;
+                    MarkOwnWrite(file);
                     this.FileSystemReportsChange = false;
                     IsSaved = true;
                     OnDocumentFileSaved(EventArgs.Empty);
@@ -265,6 +266,15 @@ namespace ASPhere.Files.DocumentFiles
             }
         }
         #endregion
+
+        /// <summary>
+        /// The watcher may report the program's own write after Save has ended, on its own thread
+        /// (as Mono's does), so writes up to this one's time are not outside changes.
+        /// </summary>
+        protected void MarkOwnWrite(string file)
+        {
+            fileLastModified = File.GetLastWriteTime(file);
+        }
 
         #region Privat Methods
 

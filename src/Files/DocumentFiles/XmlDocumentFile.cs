@@ -179,6 +179,7 @@ namespace ASPhere.Files.DocumentFiles
 				if (!backup)
 				{
 					Path = file;
+					MarkOwnWrite(file);
 					FileSystemReportsChange = false;
 					IsSaved = true;
 					OnDocumentFileSaved(EventArgs.Empty);
