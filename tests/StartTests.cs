@@ -20,6 +20,7 @@ namespace ASPhere.Tests
 		public void MainWindowOpensAndCloses()
 		{
 			XmlSettings.Instance.Reset();
+			XmlSettings.Instance.SetBoolValue("AutoCheckForUpdates", false);
 			using (MainForm form = new MainForm())
 			{
 				form.Show();
@@ -34,7 +35,6 @@ namespace ASPhere.Tests
 			Assert.True(XmlSettings.Instance.GetBoolValue("SearchAttrName"));
 			using (MainForm form = new MainForm())
 				Assert.True(Nodes(form).SearchAttributeName);
-			XmlSettings.Instance.Reset();
 		}
 
 		static NodesExplorer Nodes(MainForm form)
