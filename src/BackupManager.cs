@@ -83,9 +83,14 @@ namespace ASPhere {
         public bool Enabled
         {
             get { return enabled; }
-            // This is only checked on each tick, so turning it off skips backups without stopping
-            // the timer.
-            set { enabled = value; }
+            // This is checked on each tick, so turning it off skips backups without stopping the
+            // timer; turning it on starts the timer when files are watched.
+            set
+            {
+                enabled = value;
+                if (enabled && watchedFiles.Count > 0)
+                    timer.Enabled = true;
+            }
         }
 
         public StoredFileInfoCollection StoredFiles
@@ -190,14 +195,15 @@ namespace ASPhere {
             DocumentFile file = (DocumentFile)sender;
             this.RemoveStoredInfo(file);
             string path;
-            // The temporaryFiles entry is kept, so later backups of this document reuse the same
-            // path.
+            // The temporaryFiles entry goes too, so the next backup of this document registers a
+            // new path for restoring.
             if (temporaryFiles.TryGetValue(file, out path)) {
                 try {
                     if (File.Exists(path))
                         File.Delete(path);
                 }
                 catch {                }
+                temporaryFiles.Remove(file);
             }
         }
 

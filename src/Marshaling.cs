@@ -76,7 +76,7 @@ namespace ASPhere {
 			}
 			else {
 				if (control.IsDisposed || Program.ShuttingDown) {
-					return new CompletedAsyncResult(null);
+					return null;
 				}
 				return method.DynamicInvoke(parameters);
 			}

@@ -168,9 +168,8 @@ namespace ASPhere
                 el.SetAttribute("alias", d.Alias);
                 el.SetAttribute("fileType", d.FileType.ToString());
                 
-                // PrependChild writes files in reverse list order; Load appends them, so each save
-                // and load cycle flips the order.
-                doc.DocumentElement.PrependChild(el);
+                // Written in list order, which Load appends in turn.
+                doc.DocumentElement.AppendChild(el);
             }
 
             doc.Save(projectPath);

@@ -138,7 +138,7 @@ namespace ASPhere
 
     public class UpdateManager
     {
-        private const string SETUP_FILE = "http://www.downloads.example/setup.zip";
+        private const string SETUP_FILE = "https://www.downloads.example/setup.zip";
         private const string PAD_FILE = "http://www.downloads.example/pad_file.xml";
 
         private const string VER_XPATH = "XML_DIZ_INFO/Program_Info/Program_Version";
@@ -355,8 +355,11 @@ namespace ASPhere
                                 {
                                 }
                             }
-                            long.TryParse(sizeEl.InnerText, out updateSize);
-                            string notes = notesEl.InnerText.Replace("; ", "\r\n");
+                            if (sizeEl != null)
+                            {
+                                long.TryParse(sizeEl.InnerText, out updateSize);
+                            }
+                            string notes = notesEl != null ? notesEl.InnerText.Replace("; ", "\r\n") : null;
                             OnCheckCompleted(new UpdateCheckCompletedEventArgs(version, updateSize, 
                                 publishedDate, notes));
                         }
@@ -364,6 +367,10 @@ namespace ASPhere
                         {
                             OnCheckCompleted(new UpdateCheckCompletedEventArgs());
                         }
+                    }
+                    else
+                    {
+                        throw new XmlException("The version file holds no " + VER_XPATH + ".");
                     }
                     SetLastUpdateCheck();
                 }
@@ -376,10 +383,7 @@ namespace ASPhere
                     e.Result.Close();
                 }
             }
-            if (webClient != null)
-            {
-                webClient.Dispose();
-            }
+            ((WebClient)sender).Dispose();
         }
 
         private void clientFile_DownloadProgressChanged(object sender, System.Net.DownloadProgressChangedEventArgs e)
@@ -399,10 +403,7 @@ namespace ASPhere
                 OnUpdateCompleted(new UpdateCompletedEventArgs(
                     e.Cancelled ? UpdateCompletedState.Cancelled : UpdateCompletedState.Succeeded));
             }
-            if (webClient != null)
-            {
-                webClient.Dispose();
-            }
+            ((WebClient)sender).Dispose();
         }
 
         private void ad_CheckForUpdateCompleted(object sender, System.Deployment.Application.CheckForUpdateCompletedEventArgs e)

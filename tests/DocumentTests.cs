@@ -55,6 +55,8 @@ namespace ASPhere.Tests
 			Assert.Equal(ReferenceDocumentManager.Instance.GetReferenceElement(@"configuration\system.web\compilation").GetAttribute("description"), compilation.Description);
 			Assert.Equal("true", compilation.Attributes.First(a => a.Name == "debug").Value);
 			Assert.Equal(Config, doc.Text);
+			doc.Text = "<configuration><location /></configuration>";
+			Assert.Equal(new[] { "location" }, doc.DocumentElementInfo.Children.Select(c => c.Name));
 
 			DocumentFile xml, text;
 			DocumentFileUtil.CreateAndLoadDocumentFile(TempFile("a.xml", "<a/>"), out xml);
@@ -188,13 +190,28 @@ namespace ASPhere.Tests
 		public void BackupManagerBacksUpAWatchedDocumentAndListsIt()
 		{
 			ConfigDocumentFile doc = OpenConfig(Config);
+			DocumentFile notes;
+			Assert.True(DocumentFileUtil.CreateAndLoadDocumentFile(TempFile("notes.txt", "n"), out notes));
 			BackupManager.Instance.AddWatchedFile(doc);
+			BackupManager.Instance.AddWatchedFile(notes);
 			var watched = (System.Collections.Generic.Dictionary<DocumentFile, DateTime>)typeof(BackupManager).GetField("watchedFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(BackupManager.Instance);
-			watched[doc] = DateTime.Now.AddHours(-1);
+			watched[doc] = watched[notes] = DateTime.Now.AddHours(-1);
 			typeof(BackupManager).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BackupManager.Instance, new object[] { null, EventArgs.Empty });
+			// A backup leaves a saved document saved.
+			Assert.True(notes.IsSaved);
+			Assert.Equal("n", File.ReadAllText(BackupManager.Instance.StoredFiles.Single(s => s.AdditionalInfo == notes.Path).Path));
 
 			StoredFileInfo stored = BackupManager.Instance.StoredFiles.Single(s => s.AdditionalInfo == doc.Path);
 			Assert.Equal(Config, File.ReadAllText(stored.Path));
+			Assert.Single(new System.Collections.Generic.HashSet<StoredFileInfo> { stored, new StoredFileInfo(stored.Path.ToUpperInvariant(), null) });
+			doc.Save(doc.Path, true, false);
+			Assert.DoesNotContain(BackupManager.Instance.StoredFiles, s => s.AdditionalInfo == doc.Path);
+			Assert.False(File.Exists(stored.Path));
+			// Changed after the save, the next backup is listed again.
+			watched[doc] = DateTime.Now.AddHours(-1);
+			typeof(BackupManager).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BackupManager.Instance, new object[] { null, EventArgs.Empty });
+			stored = BackupManager.Instance.StoredFiles.Single(s => s.AdditionalInfo == doc.Path);
+			Assert.True(File.Exists(stored.Path));
 			BackupManager.Uninitialize();
 			Assert.Contains(BackupManager.Instance.StoredFiles, s => s.Path == stored.Path);
 			BackupManager.Instance.RemoveAllWatchedFiles();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Remoting.Lifetime;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -301,6 +302,18 @@ namespace ASPhere.Tests
 				Assert.False(checkedArgs.NewVersionFound);
 				Assert.Equal(UpdateCompletedState.Succeeded, checkedArgs.State);
 
+				// Newer, with neither size nor change notes.
+				Assert.True(check(string.Format("<XML_DIZ_INFO><Program_Info><Program_Version>{0}</Program_Version></Program_Info></XML_DIZ_INFO>", newer)));
+				Assert.Null(error);
+				Assert.True(checkedArgs.NewVersionFound);
+				Assert.Equal(0, checkedArgs.UpdateSize);
+				Assert.Null(checkedArgs.ReleaseNotes);
+
+				DateTime? lastCheck = updates.LastUpdateCheck;
+				Assert.True(check("<XML_DIZ_INFO><Program_Info /></XML_DIZ_INFO>"));
+				Assert.IsAssignableFrom<System.Xml.XmlException>(error.Exception);
+				Assert.Equal(lastCheck, updates.LastUpdateCheck);
+
 				Assert.True(check("<XML_DIZ_INFO><Program_Info>"));
 				Assert.Null(checkedArgs);
 				Assert.IsAssignableFrom<System.Xml.XmlException>(error.Exception);
@@ -318,9 +331,14 @@ namespace ASPhere.Tests
 		public void SecondStartOpensANewXmlDocumentInTheRunningWindow()
 		{
 			Marshaling.Initialize();
+			TimeSpan leaseTime = LifetimeServices.LeaseTime, renewOnCallTime = LifetimeServices.RenewOnCallTime, pollTime = LifetimeServices.LeaseManagerPollTime;
+			LifetimeServices.LeaseTime = LifetimeServices.RenewOnCallTime = TimeSpan.FromSeconds(1);
+			LifetimeServices.LeaseManagerPollTime = TimeSpan.FromMilliseconds(100);
 			InterProcessServer.Instance.Initialize();
 			try
 			{
+				// The running window serves a second start that comes long after any lease ran out.
+				PumpUntil(() => false, 2);
 				using (MainForm form = new MainForm())
 				{
 					form.Show();
@@ -346,6 +364,9 @@ namespace ASPhere.Tests
 			finally
 			{
 				InterProcessServer.Instance.Uninitialize();
+				LifetimeServices.LeaseTime = leaseTime;
+				LifetimeServices.RenewOnCallTime = renewOnCallTime;
+				LifetimeServices.LeaseManagerPollTime = pollTime;
 			}
 		}
 	}

@@ -192,9 +192,9 @@ namespace ASPhere.DocumentFiles
 
 			try
 			{
-				stream = new FileStream(file, FileMode.Open);
+				stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
 
-				StreamReader reader = new StreamReader(stream, Encoding.Default);
+				StreamReader reader = new StreamReader(stream, Encoding.UTF8);
 				// Assigns the field rather than Text, so Changed is raised once, by the OnChanged
 				// call below.
 				text = reader.ReadToEnd();
@@ -220,7 +220,7 @@ namespace ASPhere.DocumentFiles
 			try
 			{
 				// Set before writing so the watcher event caused by this write is not reported as
-				// an outside change; fsw_Changed clears it.
+				// an outside change; it is cleared once the write's time is recorded.
 				saving = true;
 
 				DocumentFileSavingEventArgs e = new DocumentFileSavingEventArgs(Text);
@@ -237,6 +237,10 @@ namespace ASPhere.DocumentFiles
 			
 				IsSaved = true;	
 				Path = file;
+				// Writes up to this one's time are the document's own, wherever the watcher
+				// reports them.
+				fileLastModified = File.GetLastWriteTime(file);
+				saving = false;
 
 				FileSystemReportsChange = false;
 

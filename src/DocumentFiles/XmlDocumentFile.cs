@@ -45,13 +45,14 @@ namespace ASPhere.DocumentFiles
                 if (value == null)
                     return;
 
-                // The replaced document gets its own Changed handler. isParsed is cleared, so the
-                // next DocumentElementInfo read calls Parse.
+                // The replaced document gets its own Changed handler. The tree is dropped, so the
+                // next DocumentElementInfo read calls Parse, which builds it anew.
                 outputDocument = XmlDocument.LoadXml(value);
 				outputDocument.Changed += new EventHandler<ChangeEventArgs>
 					(outputDocument_Changed);
 				IsSaved = true;
 				isParsed = false;
+				documentElementInfo = null;
 
                 OnChanged(new ChangeEventArgs());
 			}
@@ -103,13 +104,14 @@ namespace ASPhere.DocumentFiles
 			outputDocument = ASPhere.Xml.XmlDocument.Load(file);
 			outputDocument.Changed += new EventHandler<ChangeEventArgs>
 				(outputDocument_Changed);
+			isParsed = false;
+			documentElementInfo = null;
+			this.text = this.outputDocument.ToString();
 			Path = file;
 
 			OnChanged (new ChangeEventArgs ());
 			this.OnDocumentLoaded (new EventArgs());
 			IsSaved = true;
-
-			this.text = this.outputDocument.ToString();
 		}
 		
 		public override void Save (string file, bool userAction) 

@@ -228,10 +228,8 @@ namespace ASPhere.Files
                 fileNode.SetAttribute("alias", p.Alias);
                 fileNode.SetAttribute("fileType", p.FileType.ToString());
 
-                // PrependChild writes file elements in reverse list order and Load reads them in
-                // document order, so each save and load reverses the list: [a, b, c] is written c,
-                // b, a and loaded as [c, b, a].
-                projDoc.DocumentElement.PrependChild(fileNode);
+                // Written in list order, which Load reads back in document order.
+                projDoc.DocumentElement.AppendChild(fileNode);
             }
 
             projDoc.Save(projectPath);

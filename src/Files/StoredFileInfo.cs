@@ -28,9 +28,9 @@ namespace ASPhere.Files
             {
                 StoredFileInfo fileInfo = (StoredFileInfo)obj;
                 // When both paths are null or empty, only AdditionalInfo decides equality. A null
-                // AdditionalInfo on this side matches any other pathless entry.
+                // AdditionalInfo on either side matches any other pathless entry.
                 if (string.IsNullOrEmpty(fileInfo.Path) && string.IsNullOrEmpty(this.Path))
-                    return this.AdditionalInfo == null || this.AdditionalInfo.Equals(fileInfo.AdditionalInfo);
+                    return this.AdditionalInfo == null || fileInfo.AdditionalInfo == null || this.AdditionalInfo.Equals(fileInfo.AdditionalInfo);
                 // With a path present, AdditionalInfo is ignored and paths compare
                 // case-insensitively, so "C:\a.xml" equals "c:\A.XML".
                 return string.Equals(fileInfo.Path, this.Path, StringComparison.InvariantCultureIgnoreCase);
@@ -38,9 +38,12 @@ namespace ASPhere.Files
             // Null or a different type falls back to reference equality, which is false here.
             return base.Equals(obj);
         }
+        /// <summary>
+        /// Equal entries hash alike: by path as Equals compares it, and pathless entries all alike.
+        /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return string.IsNullOrEmpty(Path) ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Path);
         }
     }
 

@@ -98,6 +98,10 @@ namespace ASPhere.Interop {
 		public ASPhereServer() {
 		}
 
+		public override object InitializeLifetimeService() {
+			return null;
+		}
+
 		internal void OnServerClosed() {
 			if (closed != null) {
 				ClosedHandler handler = null;
@@ -186,6 +190,8 @@ namespace ASPhere.Interop {
 				return asphereServer;
 			}
 			catch {
+				if (Array.IndexOf(ChannelServices.RegisteredChannels, channel) >= 0)
+					ChannelServices.UnregisterChannel(channel);
 				return null;
 			}
 		}
@@ -273,7 +279,7 @@ namespace ASPhere.Interop {
 			if (channel != null) {
 				ChannelServices.UnregisterChannel(channel);
 			}
-			RemotingServices.Unmarshal(internalRef);
+			RemotingServices.Disconnect(internalServer);
 			internalServer.IsClosed = true;
 			internalServer.OnServerClosed();
 		}

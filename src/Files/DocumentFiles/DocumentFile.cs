@@ -144,7 +144,7 @@ namespace ASPhere.Files.DocumentFiles
             {
                 fileStream = new FileStream(file, System.IO.FileMode.Open, FileAccess.Read, FileShare.Read);
 
-                StreamReader sr = new StreamReader(fileStream, Encoding.Default);
+                StreamReader sr = new StreamReader(fileStream, Encoding.UTF8);
                 // The field is set directly so Changed is raised once, after Path points at the
                 // loaded file.
                 text = sr.ReadToEnd();
@@ -177,13 +177,14 @@ namespace ASPhere.Files.DocumentFiles
                 OnDocumentFileSaving(e);
 
                 // This goes through the Text setter, so the document is marked unsaved and Changed
-                // is raised even when a handler left the text as it was.
-                Text = e.TextToSave;
+                // is raised even when a handler left the text as it was. A backup leaves both alone.
+                if (!backup)
+                    Text = e.TextToSave;
 
                 // Create truncates an existing file before the new text is written.
                 fileStream = new FileStream(file,  System.IO.FileMode.Create, FileAccess.Write, FileShare.Write);
                 StreamWriter sw = new StreamWriter(fileStream);
-                sw.Write(this.text);
+                sw.Write(e.TextToSave);
                 sw.Close();
                 // A backup only writes the file. Path, the saved state and the outside-change flag
                 // stay on the document's own file.

@@ -34,8 +34,8 @@ namespace ASPhere.Files.DocumentFiles
 		protected string text = "";
 		/// <summary>
 		/// Setting Text reparses the value into a new output document, marks the file saved and
-		/// marks the element tree stale. A null value is stored, but the previous document stays in
-		/// place.
+		/// drops the element tree, which the next read builds anew. A null value is stored, but the
+		/// previous document stays in place.
 		/// </summary>
 		public override string Text
 		{
@@ -52,6 +52,7 @@ namespace ASPhere.Files.DocumentFiles
 
 				IsSaved = true;
 				isParsed = false;
+				documentElementInfo = null;
 
 				OnChanged(new ASPhere.Changeable.ChangeEventArgs());
 			}
