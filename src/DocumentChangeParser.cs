@@ -308,7 +308,7 @@ namespace ASPhere
 							foreach (string line in lines)
 							{
 								char lastchar;
-								int startpos = modinnodepos + charcount;
+								int startpos = modinnodepos;
 								charcount += line.Length;
 								if (line.Length > 0 && line[line.Length - 1] == '\r')
 									charcount--;
@@ -329,7 +329,7 @@ namespace ASPhere
 						SetNodeText(node1, newText);
 					}
 					else if (node1.Parent == node2.Parent && node1.Parent != null && !(node1 is XmlComment)
-						&& !(node1 is XmlCDataSection) && !(node2 is XmlComment) && !(node2 is XmlComment))
+						&& !(node1 is XmlCDataSection) && !(node2 is XmlComment) && !(node2 is XmlCDataSection))
 					{
 						int absPos1 = document.FindNodeAbsolutePosition(node1),
 							absPos2 = document.FindNodeAbsolutePosition(node2);

@@ -144,7 +144,7 @@ namespace ASPhere
                         if (parent.ChildNodes[parent.ChildNodes.Count - 1].GetType() == typeof(XmlTextNode))
                             TryFormatTextNode((XmlTextNode)parent.ChildNodes[parent.ChildNodes.Count - 1], whiteString);
                         else
-                            InsertNewTextNode(node.Parent, whiteString, node.Parent.ChildNodes.Count);
+                            InsertNewTextNode(parent, Environment.NewLine + whiteString, parent.ChildNodes.Count);
                     }
                 }
             }

@@ -145,6 +145,23 @@ namespace ASPhere.Tests
 					Assert.False(details.IsDisposed);
 					number.Value = 121;
 					Assert.Contains("batchTimeout=\"121\"", doc.Text);
+					// With two details views open, showing another element closes both.
+					Click(Rows(explorer).First(r => r.Attribute.Name == "debug"), "arrowDownPictBox");
+					Assert.Equal(2, All(explorer).OfType<DetailsView>().Count());
+					explorer.ShowProperties(doc.DocumentElementInfo);
+					Assert.Empty(All(explorer).OfType<DetailsView>());
+
+					// Scrolled down, a view opened above moves the one below it.
+					explorer.ShowProperties(compilation);
+					host.Height = 200;
+					AttributeChanger last = Rows(explorer).Last();
+					Click(last, "arrowDownPictBox");
+					PropViewer viewer = All(explorer).OfType<PropViewer>().Single();
+					viewer.AutoScrollPosition = new Point(0, 1000);
+					Application.DoEvents();
+					List<AttributeChanger> scrolled = Rows(explorer);
+					Click(scrolled[scrolled.Count - 2], "arrowDownPictBox");
+					Assert.True(last.DetailsView.PointToScreen(Point.Empty).Y >= last.PointToScreen(new Point(0, last.Height)).Y - 2);
 					// The pane listens to the reference's version for the program's lifetime; let it go.
 					explorer.ClearProperties();
 				}
@@ -168,6 +185,11 @@ namespace ASPhere.Tests
 				Func<string, ToolStripMenuItem> item = name => Field<ToolStripMenuItem>(explorer, name);
 				Func<string[]> names = () => Flatten(tree.Nodes).Select(n => n.Text).ToArray();
 
+				// Set by code while the placeholder shows, the text filters and shows as typed text.
+				search.Text = "CUSTOM";
+				Assert.InRange(names().Length, 1, all - 1);
+				Assert.Equal(SystemColors.WindowText, search.ForeColor);
+				search.Text = "";
 				Raise(search, "OnEnter", EventArgs.Empty);
 				search.Text = "CUSTOM";
 				Assert.Contains("customErrors", names());
@@ -204,6 +226,7 @@ namespace ASPhere.Tests
 			using (SettingsForm form = new SettingsForm())
 			{
 				form.Show();
+				Assert.Contains("File Associations", Field<ListBox>(form, "listBoxCategory").Items.Cast<string>());
 				Field<CheckBox>(form, "chBoxFullPathInTab").Checked = true;
 				Field<NumericUpDown>(form, "nudAutoSaveMinutes").Value = 12;
 				Field<NumericUpDown>(form, "nudVisualIndent").Value = 44;

@@ -226,6 +226,12 @@ namespace ASPhere.Tests
 			Menu("File", "New", "Text file");
 			Assert.Equal("", Tab.CodeEditor.Document.Text);
 			Assert.Equal(new[] { "Untitled1.config", "Untitled2.config", "Untitled3.xml", "Untitled4.txt" }, explorer.Documents.Select(d => d.Title));
+
+			// A closed tab no longer hears the settings being saved.
+			DocumentTabStripItem closed = Tab;
+			explorer.CloseTab(closed);
+			var saving = (Delegate)typeof(XmlSettings).GetField("SettingsSaving", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(XmlSettings.Instance);
+			Assert.DoesNotContain(closed, saving.GetInvocationList().Select(d => d.Target));
 		}
 
 		[Fact]
@@ -241,6 +247,11 @@ namespace ASPhere.Tests
 			tab.NodesViewer.SelectNode(add);
 			Assert.Equal(text.IndexOf("<add"), tab.CodeEditor.Document.PointToIntPos(tab.CodeEditor.Caret.Position));
 			Assert.Same(add, tab.NodesViewer.SelectedElement);
+
+			// Text dropped on the design view, one line and its line break, creates that element.
+			Raise(tab.NodesViewer, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.StringFormat, @"configuration\system.web\trace" + NL), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+			Assert.Contains("trace", DesignView(tab));
+			InStep(tab);
 		}
 
 		[Fact]
@@ -330,6 +341,51 @@ namespace ASPhere.Tests
 		}
 
 		[Fact]
+		public void IntelliSenseReadsTypedTagsAndTheElementsAlreadyThere()
+		{
+			XmlSettings.Instance.SetBoolValue("AutoInsertEndingBracket", false);
+			DocumentTabStripItem tab = Open("web.config", "<configuration>" + NL + "<connectionStrings>" + NL + "</connectionStrings>" + NL + "</configuration>");
+			MoveTo(tab, tab.CodeEditor.Document.Text.IndexOf("</connectionStrings>"));
+			Type(tab, "<add name=\"n\" connectionString=\"c\" ");
+			Key(tab, Keys.Escape, '\0');
+			Key(tab, Keys.Control | Keys.Space, '\0');
+			Assert.Equal(new[] { "providerName" }, Offered);
+			Key(tab, Keys.Escape, '\0');
+
+			// A typed self-closed tag gets no closing tag, in a web.config and in plain XML.
+			tab = Open("web.config", DocumentTests.Config);
+			string text = tab.CodeEditor.Document.Text;
+			int at = text.IndexOf("<pages />") + 9;
+			MoveTo(tab, at);
+			Type(tab, "<location><system.web/>");
+			Key(tab, Keys.Escape, '\0');
+			Key(tab, Keys.Control | Keys.Space, '\0');
+			Assert.Null(Popup);
+			tab = Open("a.xml", "<root>" + NL + "</root>");
+			MoveTo(tab, tab.CodeEditor.Document.Text.IndexOf("</root>"));
+			Type(tab, "<item><b/>");
+			Key(tab, Keys.Escape, '\0');
+			Key(tab, Keys.Control | Keys.Space, '\0');
+			Assert.Null(Popup);
+
+			// Typed in another case, the name takes the reference's spelling.
+			tab = Open("web.config", DocumentTests.Config);
+			MoveTo(tab, at);
+			Type(tab, "<Cust");
+			Popup.SelectItemByFilter("customErrors");
+			Key(tab, Keys.Return, '\0');
+			Key(tab, Keys.Escape, '\0');
+			Assert.Equal(text.Insert(at, "<customErrors ></customErrors>"), tab.CodeEditor.Document.Text);
+
+			// Between an element's tags, its own children count, not its siblings.
+			tab = Open("web.config", "<configuration><system.web/><location></location></configuration>");
+			MoveTo(tab, tab.CodeEditor.Document.Text.IndexOf("</location>"));
+			Key(tab, Keys.Control | Keys.Space, '\0');
+			Assert.Equal(new[] { "system.web" }, Offered);
+			Key(tab, Keys.Escape, '\0');
+		}
+
+		[Fact]
 		public void ReformatSaveAndTheUnsavedList()
 		{
 			DocumentTabStripItem tab = Open("web.config", "<configuration><appSettings/></configuration>");
@@ -393,6 +449,7 @@ namespace ASPhere.Tests
 			Assert.Contains("customErrors", Offered);
 			Assert.DoesNotContain("trace", Offered);
 			Assert.DoesNotContain("pages", Offered);
+			Key(tab, Keys.Escape, '\0');
 		}
 	}
 }

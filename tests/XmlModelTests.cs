@@ -111,6 +111,36 @@ namespace ASPhere.Tests
 			Assert.Contains(c, last.GetChangedItems<XmlNode>().AddedItems);
 		}
 
+		[Fact]
+		public void ChildListsFollowTheChangesOfTheNodesTheyHold()
+		{
+			XmlTextNode a = new XmlTextNode("a"), b = new XmlTextNode("b");
+			var changed = new System.Collections.Generic.List<object>();
+			var nodes = new ASPhere.Collections.ChangeableItemsCollection<XmlNode>(new XmlNode[] { a });
+			nodes.ItemChanged += (s, e) => changed.Add(e.Item);
+			a.Content = "a1";
+			Assert.Equal(new object[] { a }, changed);
+
+			// Taken out and put back while suspended, a node is followed once.
+			nodes.SuppressChangeEvents();
+			nodes.Remove(a);
+			nodes.Add(a);
+			nodes.ResumeChangeEvents(true);
+			changed.Clear();
+			a.Content = "a2";
+			Assert.Equal(new object[] { a }, changed);
+
+			// Resumed without reporting, the nodes added and removed are still followed or let go.
+			nodes.SuppressChangeEvents();
+			nodes.Add(b);
+			nodes.Remove(a);
+			nodes.ResumeChangeEvents(false);
+			changed.Clear();
+			a.Content = "a3";
+			b.Content = "b1";
+			Assert.Equal(new object[] { b }, changed);
+		}
+
 		[Theory]
 		[InlineData("<root>\r\n  <a>\r\n</root>", 3, 3)]
 		[InlineData("<?xml version=\"1.0\"?>\n<root a=1/>", 2, 9)]
@@ -135,6 +165,12 @@ namespace ASPhere.Tests
 
 			string nl = Environment.NewLine, indent = formatter.NodeIndent;
 			Assert.Equal("<root>\r\n\t<a>" + nl + indent + indent + "<b/>" + nl + indent + "</a>\r\n</root>", doc.ToString());
+
+			// Without its children formatted, an element ending in a child element still gets its
+			// closing tag on its own line.
+			doc = XmlDocument.LoadXml("<root><c><d/></c></root>");
+			formatter.FormatNode(doc.DocumentElement.ChildNodes[0], false);
+			Assert.Equal("<root>" + nl + indent + "<c><d/>" + nl + indent + "</c>" + nl + "</root>", doc.ToString());
 		}
 	}
 }

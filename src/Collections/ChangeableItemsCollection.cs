@@ -39,8 +39,9 @@ namespace ASPhere.Collections
             {
                 foreach (T item in e.AddedItems)
                 {
-                    // One subscription per added item; an item added twice is subscribed twice and
-                    // raises each change twice.
+                    // One subscription per item, also for an item reported as added again after a
+                    // removal that a suspend cancelled.
+                    item.Changed -= itemChanged;
                     item.Changed += itemChanged;
                 }
             }
@@ -73,6 +74,10 @@ namespace ASPhere.Collections
         public ChangeableItemsCollection(IEnumerable<T> collection) : base(collection)
         {
             itemChanged = item_Changed;
+            foreach (T item in this)
+            {
+                item.Changed += itemChanged;
+            }
         }
 
         /// <summary>
@@ -124,17 +129,31 @@ namespace ASPhere.Collections
                 // the base call, so their changes are not replayed.
                 tmpChangedItems.RemoveAll(e => tmpRemovedItems.Contains((T) e.Item));
             }
+            if (!applyChanges && tmpAddedItems != null && tmpRemovedItems != null)
+            {
+                // Unreported, the tracked items are still attached and detached.
+                foreach (T item in tmpAddedItems)
+                {
+                    item.Changed -= itemChanged;
+                    item.Changed += itemChanged;
+                }
+                foreach (T item in tmpRemovedItems)
+                {
+                    item.Changed -= itemChanged;
+                }
+            }
             base.ResumeChangeEvents(applyChanges);
             if (applyChanges && tmpChangedItems != null)
             {
-                // Replayed after the base resume, in the order they were recorded; the list is
-                // then set to null so a later resume does not send them again.
+                // Replayed after the base resume, in the order they were recorded.
                 foreach (ChangeEventArgs e in tmpChangedItems)
                 {
                     OnItemChanged(e);
                 }
-                tmpChangedItems = null;
             }
+            // Set to null so a later resume does not send them again, and a later suspend without
+            // tracking raises notices at once.
+            tmpChangedItems = null;
         }
     }
 }

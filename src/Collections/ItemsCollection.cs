@@ -202,9 +202,10 @@ namespace ASPhere.Collections {
         {
             suppressEvents = false;
             // The tracked lists themselves are handed to the event, so they are set to null
-            // afterwards instead of cleared. Nothing is raised when nothing changed.
-            if (applyChanges && tmpAddedItems != null && tmpRemovedItems != null) {
-                if (tmpAddedItems.Count > 0 || tmpRemovedItems.Count > 0) {
+            // afterwards instead of cleared, applied or not. Nothing is raised when nothing
+            // changed.
+            if (tmpAddedItems != null && tmpRemovedItems != null) {
+                if (applyChanges && (tmpAddedItems.Count > 0 || tmpRemovedItems.Count > 0)) {
                     OnCollectionChanged(new ItemsChangedEventArgs<T>(tmpAddedItems, tmpRemovedItems));
                 }
                 tmpAddedItems = null;

@@ -247,6 +247,7 @@ namespace ASPhere.Controls
 					components.Dispose();
 				}
 
+				XmlSettings.Instance.SettingsSaving -= Settings_SettingsSaving;
 				// Dispose of document
 				if (document != null) { document.Dispose(); document = null; }
 			}
@@ -508,9 +509,12 @@ namespace ASPhere.Controls
 				if (data.Contains(Environment.NewLine))
 				{
 					// Empty entries are dropped. text[0] is the element and text[1] its
-					// description, so a drop holding a newline needs two non-empty parts.
+					// description; a drop with one non-empty part has the element alone.
 					string[] text = data.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-					((ConfigDocumentFile)document).CreateElement(text[0], text[1]);
+					if (text.Length > 1)
+						((ConfigDocumentFile)document).CreateElement(text[0], text[1]);
+					else if (text.Length == 1)
+						((ConfigDocumentFile)document).CreateElement(text[0]);
 				}
 				else
 				{

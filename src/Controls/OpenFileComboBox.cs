@@ -68,6 +68,12 @@ namespace ASPhere.Controls {
             DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
+        protected override void Dispose(bool disposing) {
+            if (disposing)
+                italicFont.Dispose();
+            base.Dispose(disposing);
+        }
+
         public void SetFiles(string[] files) {
             changing = true;
             Items.Clear();

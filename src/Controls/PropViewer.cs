@@ -149,7 +149,8 @@ namespace ASPhere.Controls {
             for (int i = propVSplitContainer.Panel2.Controls.Count - 1; i >= 0; i--)
                 propVSplitContainer.Panel2.Controls[i].Dispose();
             propVSplitContainer.ResumeLayout();
-            foreach (Control ctrl in Controls) {
+            // A copy, since disposing a view removes it from Controls.
+            foreach (Control ctrl in Controls.Cast<Control>().ToArray()) {
                  // Details views are children of this control, not of the split panels, so the
                  // loops above miss them.
                  if (ctrl is DetailsView)
@@ -208,7 +209,8 @@ namespace ASPhere.Controls {
                     }
                 }
                 foreach (Control ctrl in Controls) {
-                    if (ctrl is DetailsView && ctrl.Top > attrChanger.Top + 30) {
+                    // A view's Top is shifted by the scroll, the row's is not.
+                    if (ctrl is DetailsView && ctrl.Top + VerticalScroll.Value > attrChanger.Top + 30) {
                         ctrl.Top += top;
                     }
                 }

@@ -50,9 +50,10 @@ namespace ASPhere.Controls {
                 // don't do anything if the input string is equal to the current, as we would
                 // immediatley set some text to be ignored, even though the text box has the 
                 // focus
+				// The flag is cleared first, so the change reaches listeners and shows as real text.
 				if (value != base.Text) {
-					base.Text = value;
 					isSearchTextDisplayed = false;
+					base.Text = value;
 				}
 					
 			}
@@ -65,8 +66,9 @@ namespace ASPhere.Controls {
 		public ToolStripSearchTextBox(): base() {
 			Text = SEARCH_TEXT;
 			// The Text setter cleared the flag, so it is set back to mark the constructor's text
-			// as a placeholder.
+			// as a placeholder, which is shown dim and italic.
 			isSearchTextDisplayed = true;
+			SetStyle();
 		}
 
 		protected override void OnEnter(System.EventArgs e) {
@@ -99,8 +101,10 @@ namespace ASPhere.Controls {
 		
 		private void SetStyle() {
 			ForeColor = isSearchTextDisplayed ? Color.DimGray : SystemColors.WindowText;
-			// Each call builds a new Font from the current one, changing only the style.
-			Font = isSearchTextDisplayed ? new Font(Font, FontStyle.Italic) : new Font(Font, FontStyle.Regular);
+			// A new Font is built from the current one only when the style changes.
+			FontStyle style = isSearchTextDisplayed ? FontStyle.Italic : FontStyle.Regular;
+			if (Font.Style != style)
+				Font = new Font(Font, style);
 		}
 	}
 }

@@ -391,7 +391,9 @@ namespace ASPhere.Forms
         private void tabStrip_TabStripItemClosed(TabStripItemClosedEventArgs e)
         {
             OnTabStripItemClosed(EventArgs.Empty);
-            // The item is disposed after handlers have run.
+            // As in CloseTab, its document is no longer watched, and the item is disposed after
+            // handlers have run.
+            RemoveWatchedBackup(e.Item);
             e.Item.Dispose();
         }
 
@@ -505,6 +507,8 @@ namespace ASPhere.Forms
             bool bold = font.Bold;
             bool italic = font.Italic;
             bool underline = font.Underline;
+            string fontName = font.Name;
+            float fontSize = font.Size;
             font.Dispose();
             // Apply the styles to the lexer:
             EditorSettings.Instance.SetStyle("Text",
@@ -536,8 +540,8 @@ namespace ASPhere.Forms
                 {
                     dtsi.BeginEdit();
                     dtsi.CodeEditor.ShowLineNumbers = XmlSettings.Instance.GetBoolValue("ShowLineNumbers");
-                    dtsi.CodeEditor.FontName = font.Name;
-                    dtsi.CodeEditor.FontSize = font.Size;
+                    dtsi.CodeEditor.FontName = fontName;
+                    dtsi.CodeEditor.FontSize = fontSize;
                     // Only XML documents get the NodesViewer settings and the lexer styles; other
                     // documents get just the line numbers and the font.
                     if (dtsi.Document is XmlDocumentFile)

@@ -36,6 +36,8 @@ namespace ASPhere.Forms
         private const int ICON_CONFIGFILE_LOAD = 6;
         private const int ICON_CONFIGFILE_UNLOAD = 7;
 
+        private Font italicFont;
+
         /// <summary>
         /// Links a document node to its file entry so a selected node can be mapped back to the
         /// project file.
@@ -145,7 +147,8 @@ namespace ASPhere.Forms
 
                 if (!p.FileExists)
                 {
-                    node.NodeFont = new Font(projectTreeView.Font, FontStyle.Italic);
+                    // One italic font serves every missing file, redraw after redraw.
+                    node.NodeFont = italicFont ?? (italicFont = new Font(projectTreeView.Font, FontStyle.Italic));
                 }
 
                 pNode.Nodes.Add(node);
@@ -179,7 +182,9 @@ namespace ASPhere.Forms
             bool project = projectTreeView.SelectedNode.ImageIndex == ICON_PROJECT_LOAD ||
                 projectTreeView.SelectedNode.ImageIndex == ICON_PROJECT_UNLOAD;
             bool unloaded = projectTreeView.SelectedNode.ImageIndex == ICON_PROJECT_UNLOAD ||
-                projectTreeView.SelectedNode.ImageIndex == ICON_XMLFILE_UNLOAD;
+                projectTreeView.SelectedNode.ImageIndex == ICON_XMLFILE_UNLOAD ||
+                projectTreeView.SelectedNode.ImageIndex == ICON_TEXTFILE_UNLOAD ||
+                projectTreeView.SelectedNode.ImageIndex == ICON_CONFIGFILE_UNLOAD;
 
             // The project icon with the unloaded index is the placeholder shown when no project is
             // loaded.

@@ -165,9 +165,13 @@ namespace ASPhere.Forms
 
 			isAdmin = false;
 
-			// The tab is removed before the category list is built, so every list entry has a tab
-			// page at the same index.
-			tabControl.TabPages.Remove(tabFileAssociations);
+			// The file associations page is shown only where they can be changed, outside a
+			// network deployment. It is placed before the category list is built, so every list
+			// entry has a tab page at the same index.
+			if (ApplicationDeployment.IsNetworkDeployed)
+				tabControl.TabPages.Remove(tabFileAssociations);
+			else
+				tabControl.TabPages.Add(tabFileAssociations);
 
 			// Items must exist before LoadSettings sets SelectedIndex to 0; on an empty combo box
 			// that assignment throws.

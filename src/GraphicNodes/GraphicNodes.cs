@@ -114,6 +114,7 @@ namespace ASPhere.GraphicNodes
 				rect.Offset( scrollPos );
 				TextRenderer.DrawText( gr, node.Name, style.Font, rect.Location, style.FontColor, TextFormatFlags.Default );
 			}
+			sf.Dispose();
 		}
 	}
 }

@@ -181,7 +181,8 @@ namespace ASPhere.GraphicNodes
 			return new NodeStyle( this )
 			{
 				FillColor2 = Color.FromArgb( 60, this.m_FillColor2 ),
-				BorderColor = Color.FromArgb( 120, this.m_BorderColor )
+				BorderColor = Color.FromArgb( 120, this.m_BorderColor ),
+				FontColor = Color.FromArgb( 120, this.m_FontColor )
 			};
 		}
 	}

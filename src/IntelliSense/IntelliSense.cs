@@ -402,7 +402,7 @@ namespace ASPhere.IntelliSense
 					}
 					codeEditor.Selection.DeleteSelection();
 
-					filteredText = insertText.Substring(minDifIndex, endMatch);
+					filteredText = insertText.Substring(minDifIndex, endMatch + startMatch - minDifIndex);
 				}
 				// deltaX was computed for the whole insertText, so it is shifted back by the
 				// characters that are not inserted, keeping the caret at the same spot inside the
@@ -488,7 +488,7 @@ namespace ASPhere.IntelliSense
 						{
 							string nodePath = ((XmlElement)targetNode).GetPath();
 							System.Xml.XmlElement templateElement = ReferenceDocumentManager.Instance.GetReferenceElement(nodePath);
-							iItemList.AddRange(GetElements(targetNode.Parent, templateElement, ""));
+							iItemList.AddRange(GetElements((XmlElement)targetNode, templateElement, ""));
 						}
 					}
 					else if (positionInNode.Type == PositionInsideNodeType.TextContent)
@@ -555,8 +555,9 @@ namespace ASPhere.IntelliSense
 
 			// Backspace handling compares the caret against this point.
 			shownPosition = new TextPoint(codeEditor.Caret.Position.X, codeEditor.Caret.Position.Y);
-			Font font = new Font(codeEditor.FontName, codeEditor.FontSize);
-			int lineHeight = System.Windows.Forms.TextRenderer.MeasureText("Xy", font).Height;
+			int lineHeight;
+			using (Font font = new Font(codeEditor.FontName, codeEditor.FontSize))
+				lineHeight = System.Windows.Forms.TextRenderer.MeasureText("Xy", font).Height;
 			Point iPoint = codeEditor.PointToScreen(codeEditor.PixelFromChar(codeEditor.Caret.Position));
 			// The popup is placed one line below the caret. It is moved left, or above the line,
 			// when it would pass the right or bottom edge of the primary screen.
@@ -752,7 +753,7 @@ namespace ASPhere.IntelliSense
 					string endNodeContent = textNode.Content.Substring(closestStartTagPosition, closestEndTagPosition - closestStartTagPosition);
 					// After a complete start tag, its closing tag is offered. Self-closed tags,
 					// comments and instructions get none.
-					if (endNodeContent.StartsWith("<!") || endNodeContent.StartsWith("<?") || endNodeContent.EndsWith("/>"))
+					if (endNodeContent.StartsWith("<!") || endNodeContent.StartsWith("<?") || endNodeContent.EndsWith("/"))
 						return false;
 					else
 					{
@@ -808,7 +809,7 @@ namespace ASPhere.IntelliSense
 			{
 				//Insert new tag
 				string endNodeContent = textNode.Content.Substring(closestStartTagPosition, closestEndTagPosition - closestStartTagPosition);
-				if (endNodeContent.StartsWith("<!") || endNodeContent.StartsWith("<?") || endNodeContent.EndsWith("/>"))
+				if (endNodeContent.StartsWith("<!") || endNodeContent.StartsWith("<?") || endNodeContent.EndsWith("/"))
 					return false;
 				else
 				{
@@ -1071,7 +1072,8 @@ namespace ASPhere.IntelliSense
 				}
 				string attrValueString = attrValue.ToString();
 				attributes.Add(new ParsedAttribute(attr, attrValueString, position - 1));
-				position = position + attrValueString.Length;
+				// Past the closing quote, to the whitespace before the next attribute.
+				position = position + attrValueString.Length + 1;
 			}
 			
 			return new ParsedElement(elementName, attributes);
