@@ -195,8 +195,9 @@ namespace ASPhere.Tests
 			BackupManager.Instance.AddWatchedFile(doc);
 			BackupManager.Instance.AddWatchedFile(notes);
 			var watched = (System.Collections.Generic.Dictionary<DocumentFile, DateTime>)typeof(BackupManager).GetField("watchedFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(BackupManager.Instance);
+			Action tick = () => typeof(BackupManager).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BackupManager.Instance, new object[] { null, EventArgs.Empty });
 			watched[doc] = watched[notes] = DateTime.Now.AddHours(-1);
-			typeof(BackupManager).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BackupManager.Instance, new object[] { null, EventArgs.Empty });
+			tick();
 			// A backup leaves a saved document saved.
 			Assert.True(notes.IsSaved);
 			Assert.Equal("n", File.ReadAllText(BackupManager.Instance.StoredFiles.Single(s => s.AdditionalInfo == notes.Path).Path));
@@ -209,7 +210,7 @@ namespace ASPhere.Tests
 			Assert.False(File.Exists(stored.Path));
 			// Changed after the save, the next backup is listed again.
 			watched[doc] = DateTime.Now.AddHours(-1);
-			typeof(BackupManager).GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BackupManager.Instance, new object[] { null, EventArgs.Empty });
+			tick();
 			stored = BackupManager.Instance.StoredFiles.Single(s => s.AdditionalInfo == doc.Path);
 			Assert.True(File.Exists(stored.Path));
 			BackupManager.Uninitialize();

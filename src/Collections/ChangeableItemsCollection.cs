@@ -35,6 +35,17 @@ namespace ASPhere.Collections
         /// <param name="e">The event data.</param>
         protected override void OnCollectionChanged(ItemsChangedEventArgs<T> e)
         {
+            Follow(e);
+            // Subscriptions are updated before the base handler runs, so listeners of the base
+            // notice see items already attached.
+            base.OnCollectionChanged(e);
+        }
+
+        /// <summary>
+        /// Attaches to the added items and detaches from the removed ones, reported or not.
+        /// </summary>
+        private void Follow(ItemsChangedEventArgs<T> e)
+        {
             if (e.AddedItems != null)
             {
                 foreach (T item in e.AddedItems)
@@ -52,9 +63,6 @@ namespace ASPhere.Collections
                     item.Changed -= itemChanged;
                 }
             }
-            // Subscriptions are updated before the base handler runs, so listeners of the base
-            // notice see items already attached.
-            base.OnCollectionChanged(e);
         }
 
         /// <summary>
@@ -132,15 +140,7 @@ namespace ASPhere.Collections
             if (!applyChanges && tmpAddedItems != null && tmpRemovedItems != null)
             {
                 // Unreported, the tracked items are still attached and detached.
-                foreach (T item in tmpAddedItems)
-                {
-                    item.Changed -= itemChanged;
-                    item.Changed += itemChanged;
-                }
-                foreach (T item in tmpRemovedItems)
-                {
-                    item.Changed -= itemChanged;
-                }
+                Follow(new ItemsChangedEventArgs<T>(tmpAddedItems, tmpRemovedItems));
             }
             base.ResumeChangeEvents(applyChanges);
             if (applyChanges && tmpChangedItems != null)
