@@ -139,6 +139,16 @@ namespace ASPhere.Tests
 			a.Content = "a3";
 			b.Content = "b1";
 			Assert.Equal(new object[] { b }, changed);
+
+			// Suspended without tracking, a node taken out is let go and one put in is followed.
+			nodes.SuppressChangeEvents(false);
+			nodes.Remove(b);
+			nodes.Add(a);
+			nodes.ResumeChangeEvents(false);
+			changed.Clear();
+			b.Content = "b2";
+			a.Content = "a4";
+			Assert.Equal(new object[] { a }, changed);
 		}
 
 		[Theory]

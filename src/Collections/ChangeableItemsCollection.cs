@@ -121,6 +121,13 @@ namespace ASPhere.Collections
                 // earlier suspend are discarded.
                 tmpChangedItems = new List<ChangeEventArgs>();
             }
+            else if (tmpAddedItems == null)
+            {
+                // Untracked, added and removed items are still recorded, only to be attached and
+                // detached on resume.
+                tmpAddedItems = new List<T>();
+                tmpRemovedItems = new List<T>();
+            }
         }
 
         /// <summary>
@@ -131,6 +138,8 @@ namespace ASPhere.Collections
         /// performed.</param>
         public override void ResumeChangeEvents(bool applyChanges)
         {
+            // Only a tracked suspend reports its changes.
+            applyChanges &= tmpChangedItems != null;
             if (tmpChangedItems != null && tmpRemovedItems != null)
             {
                 // Recorded notices for items removed during the suspend are dropped here, before
