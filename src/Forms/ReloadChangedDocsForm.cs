@@ -19,13 +19,13 @@ namespace ASPhere.Forms
         {
             get
             {
-                return m_ChangedDcouments;
+                return m_ChangedDocuments;
             }
             // Every assignment calls SetForm, so the labels are rebuilt from the new array each
             // time.
             set
             {
-                this.m_ChangedDcouments = value;
+                this.m_ChangedDocuments = value;
                 this.SetForm();
             }
         }
@@ -43,11 +43,11 @@ namespace ASPhere.Forms
         {
             // A null or empty array returns early and leaves the designer texts and the form
             // height unchanged.
-            if (m_ChangedDcouments == null || m_ChangedDcouments.Length == 0)
+            if (m_ChangedDocuments == null || m_ChangedDocuments.Length == 0)
                 return;
             // Build the text;
             StringBuilder builder = new StringBuilder();
-            foreach (DocumentFile df in m_ChangedDcouments)
+            foreach (DocumentFile df in m_ChangedDocuments)
             {
                 // filesLbl is AutoSize, so one path per line makes the label grow by one line for
                 // each file.
@@ -56,7 +56,7 @@ namespace ASPhere.Forms
             }
             filesLbl.Text = builder.ToString();
             // Singular wording for exactly one file, plural for two or more.
-            if (m_ChangedDcouments.Length == 1)
+            if (m_ChangedDocuments.Length == 1)
                 textLbl.Text =  RELOAD_FILE;
             else textLbl.Text = RELOAD_FILES;
             // The height is added to, not reset. The buttons and textLbl are anchored to the
@@ -64,7 +64,7 @@ namespace ASPhere.Forms
             Height += filesLbl.Height;
         }
 
-        DocumentFile[] m_ChangedDcouments;
+        DocumentFile[] m_ChangedDocuments;
         private const string RELOAD_FILE = 
 "This file has been modified outside of the source editor.\r\nDo you want to reload it?";
         private const string RELOAD_FILES = 
