@@ -421,13 +421,13 @@ namespace ASPhere.Forms
                 // The setter fills the dialog labels from this array.
                 f.ChangedDocuments = list.ToArray();
                 // The events will be activated one more time when leaving this form
-                foreach (var dtsi in list)
-                    dtsi.FileSystemReportsChange = false;
+                foreach (var document in list)
+                    document.FileSystemReportsChange = false;
                 // The flags were cleared above whatever the answer, so choosing No keeps the
                 // in-editor text and the user is not asked again until a new change is reported.
                 if (f.ShowDialog() == DialogResult.Yes)
                     // Reload
-                    foreach (var dtsi in list)
+                    foreach (var document in list)
                     {
                         // Each file is reloaded on its own. A failure is reported and the loop
                         // goes on with the next file.
@@ -435,7 +435,7 @@ namespace ASPhere.Forms
                         {
                             // Try to reload the document, otherwise, 
                             // show an exception as a message
-                            dtsi.Load(dtsi.Path);
+                            document.Load(document.Path);
                         }
                         catch (System.IO.IOException ex)
                         {
@@ -461,15 +461,15 @@ namespace ASPhere.Forms
                                 DocumentFile df;
                                 // The old tab is closed only if the text load succeeded; otherwise
                                 // it stays as it was.
-                                if (DocumentFileUtil.CreateAndLoadDocumentFile(dtsi.Path, FileType.Text, out df))
+                                if (DocumentFileUtil.CreateAndLoadDocumentFile(document.Path, FileType.Text, out df))
                                 {
                                     foreach (FATabStripItem i in tabStrip.Items)
                                         if (i is DocumentTabStripItem)
                                         {
-                                            DocumentTabStripItem dtsi2 = (DocumentTabStripItem)i;
+                                            DocumentTabStripItem dtsi = (DocumentTabStripItem)i;
                                             // The tab is found by the document instance that
                                             // failed to parse.
-                                            if ((object)dtsi2.Document == (object)dtsi)
+                                            if ((object)dtsi.Document == (object)document)
                                             {
                                                 // The loop breaks right after closing, so it does
                                                 // not go on over the collection CloseTab just
