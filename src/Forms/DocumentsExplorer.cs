@@ -360,10 +360,10 @@ namespace ASPhere.Forms
                 if (item is DocumentTabStripItem)
                 {
                     DocumentTabStripItem documentPage = (DocumentTabStripItem)item;
-                    DocumentFile tempFile = documentPage.Document;
+                    DocumentFile document = documentPage.Document;
                     // A document with no project is removed without CloseFile.
-                    if (tempFile.Project != null)
-                        tempFile.Project.CloseFile(tempFile);
+                    if (document.Project != null)
+                        document.Project.CloseFile(document);
                     tabStrip.Items.Remove(item);
                     item.Dispose();
                 }
