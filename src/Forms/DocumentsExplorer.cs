@@ -210,7 +210,7 @@ namespace ASPhere.Forms
             // Matched by reference. An item already in the strip is only selected, and settings
             // are not applied again.
             foreach (FATabStripItem i in tabStrip.Items)
-                if ((object)i == (object)tsi)
+                if (i == tsi)
                 {
                     tabStrip.SelectedItem = i;
                     return;
@@ -311,7 +311,7 @@ namespace ASPhere.Forms
                     // && binds tighter than ||. A match is the same instance, or the same
                     // non-empty path compared case-sensitively. A document without a path matches
                     // only by reference.
-                    if ((object)dtsi.Document == (object)df
+                    if (dtsi.Document == df
                         || dtsi.Document.Path == df.Path && !string.IsNullOrEmpty(df.Path))
                     {
                         tabStrip.SelectedItem = dtsi;
@@ -469,7 +469,7 @@ namespace ASPhere.Forms
                                             DocumentTabStripItem dtsi = (DocumentTabStripItem)i;
                                             // The tab is found by the document instance that
                                             // failed to parse.
-                                            if ((object)dtsi.Document == (object)document)
+                                            if (dtsi.Document == document)
                                             {
                                                 // The loop breaks right after closing, so it does
                                                 // not go on over the collection CloseTab just
