@@ -675,14 +675,11 @@ namespace ASPhere.Forms
     /// </summary>
     public class TabStripItemCreatedEventArgs : EventArgs
     {
-        /// <summary>
-        /// Despite its name, this holds the created item, not the strip.
-        /// </summary>
-        FATabStripItem tabStrip;
-        public FATabStripItem CreatedTabStripItem { get { return tabStrip; } }
+        FATabStripItem createdTabStripItem;
+        public FATabStripItem CreatedTabStripItem { get { return createdTabStripItem; } }
         public TabStripItemCreatedEventArgs(FATabStripItem tsi)
         {
-            tabStrip = tsi;
+            createdTabStripItem = tsi;
         }
     }
 }
