@@ -13,7 +13,7 @@ namespace ASPhere.Forms
         {
             InitializeComponent();
 
-            ReferenceDocumentManager.Instance.VersionChanged += new EventHandler(Engine_VersionChanged);
+            ReferenceDocumentManager.Instance.VersionChanged += new EventHandler(ReferenceDocumentManager_VersionChanged);
 
             // Setting Checked does not raise Click, so loading saved settings does not rebuild the
             // tree.
@@ -116,7 +116,7 @@ namespace ASPhere.Forms
             return ReferenceDocumentManager.Instance.RootElementName + "\\" + node.FullPath;
         }
 
-        void Engine_VersionChanged(object sender, EventArgs e)
+        void ReferenceDocumentManager_VersionChanged(object sender, EventArgs e)
         {
             // Skipped while hidden, so a version change leaves the tree empty until LoadTreeNodes
             // is called directly.
