@@ -117,13 +117,13 @@ namespace ASPhere.Forms
 
             if (currentProject == null)
             {
-                TreeNode t = new TreeNode("(no project loaded)", ICON_PROJECT_UNLOAD, 1);
+                TreeNode t = new TreeNode("(no project loaded)", ICON_PROJECT_UNLOAD, ICON_PROJECT_UNLOAD);
                 t.NodeFont = new Font(projectTreeView.Font, FontStyle.Italic);
                 projectTreeView.Nodes.Add(t);
                 return;
             }
 
-            TreeNode pNode = new TreeNode(currentProject.ProjectName, ICON_PROJECT_LOAD, 0);
+            TreeNode pNode = new TreeNode(currentProject.ProjectName, ICON_PROJECT_LOAD, ICON_PROJECT_LOAD);
 
             string nodeText;
             int nodeIconIndex;
