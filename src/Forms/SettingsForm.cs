@@ -71,7 +71,7 @@ namespace ASPhere.Forms
 		NodeStyle currentNodeStyle;
 
 		GraphicNodeKind nodeKind = GraphicNodeKind.Bubble;
-		ElementInfo fooElemInfo = new ElementInfo("Sample");
+		ElementInfo sampleElemInfo = new ElementInfo("Sample");
 		private ASPhere.Controls.ColorPickers.ComboBoxColorPicker nodeBorderColorPicker;
 		private ASPhere.Controls.ColorPickers.ComboBoxColorPicker nodeColor2ColorPicker;
 		private ASPhere.Controls.ColorPickers.ComboBoxColorPicker nodeColor1ColorPicker;
@@ -178,7 +178,7 @@ namespace ASPhere.Forms
 			cBoxStyles.Items.AddRange(styles);
 
 			// Both previews show the same sample element.
-			nodeSampleVisualEditor.Node = nodeSampleStyles.Node = fooElemInfo;
+			nodeSampleVisualEditor.Node = nodeSampleStyles.Node = sampleElemInfo;
 
 			LoadSettings();
 
