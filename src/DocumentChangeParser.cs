@@ -217,16 +217,16 @@ namespace ASPhere
 						}
 						else
 						{
-							int hier1 = foundNodes.Node1.GetLevel(),
-								hier2 = foundNodes.Node2.GetLevel();
+							int level1 = foundNodes.Node1.GetLevel(),
+								level2 = foundNodes.Node2.GetLevel();
 
 							nodeToModify = new XmlTextNode("");
 
-							if (hier1 == hier2)
+							if (level1 == level2)
 							{
 								foundNodes.Node1.Parent.ChildNodes.Insert(foundNodes.Node1.Position + 1, nodeToModify);
 							}
-							else if (hier1 < hier2)
+							else if (level1 < level2)
 							{
 								if(foundNodes.Node1 is IChildNodesParent)
 									((IChildNodesParent)foundNodes.Node1).ChildNodes.Insert(0, nodeToModify);
