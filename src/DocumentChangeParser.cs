@@ -278,9 +278,9 @@ namespace ASPhere
 				{
 					//Text removed
 
-					int deletedtextpos2 = textAbsolutePos + info.Text.Length;
+					int deletedTextEnd = textAbsolutePos + info.Text.Length;
 
-					XmlDocument.FoundNodes foundNodes2 = document.FindNodeByPosition(deletedtextpos2);
+					XmlDocument.FoundNodes foundNodes2 = document.FindNodeByPosition(deletedTextEnd);
 					XmlNode node1 = foundNodes.Node1,
 							node2 = foundNodes2.Node2 ?? foundNodes2.Node1;
 
@@ -340,7 +340,7 @@ namespace ASPhere
 						// node2 are joined, the siblings after node1 up to node2 are dropped, and
 						// node1 is reparsed from the joined text.
 						string firstPart = n1str.Substring(0, textAbsolutePos - absPos1);
-						string lastPart = str2.Substring(deletedtextpos2 - absPos2);
+						string lastPart = str2.Substring(deletedTextEnd - absPos2);
 
 						var parent = node1.Parent;
 
