@@ -280,9 +280,9 @@ namespace ASPhere
 
 					int deletedTextEnd = textAbsolutePos + info.Text.Length;
 
-					XmlDocument.FoundNodes foundNodes2 = document.FindNodeByPosition(deletedTextEnd);
+					XmlDocument.FoundNodes endNodes = document.FindNodeByPosition(deletedTextEnd);
 					XmlNode node1 = foundNodes.Node1,
-							node2 = foundNodes2.Node2 ?? foundNodes2.Node1;
+							node2 = endNodes.Node2 ?? endNodes.Node1;
 
 					string n1str = node1.ToString();
 
