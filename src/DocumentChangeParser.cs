@@ -334,13 +334,13 @@ namespace ASPhere
 						int absPos1 = document.FindNodeAbsolutePosition(node1),
 							absPos2 = document.FindNodeAbsolutePosition(node2);
 
-						string str2 = node2.ToString();
+						string n2str = node2.ToString();
 
 						// The deletion spans sibling nodes. The kept head of node1 and tail of
 						// node2 are joined, the siblings after node1 up to node2 are dropped, and
 						// node1 is reparsed from the joined text.
 						string firstPart = n1str.Substring(0, textAbsolutePos - absPos1);
-						string lastPart = str2.Substring(deletedTextEnd - absPos2);
+						string lastPart = n2str.Substring(deletedTextEnd - absPos2);
 
 						var parent = node1.Parent;
 
