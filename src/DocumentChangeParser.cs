@@ -363,18 +363,18 @@ namespace ASPhere
 						// parses.
 						int nodelvl = Math.Max(Math.Min(node1.GetLevel(), node2.GetLevel()) - 2, 0);
 
-						var p = node1.Parent;
-						while (p.GetLevel() > nodelvl && p.Parent != null)
-							p = p.Parent;
-						int nodeabspos = p is XmlNode ? this.document.FindNodeAbsolutePosition((XmlNode)p) : 0;
-						string str = p.ToString();
-						string newtxt = str.Remove(textAbsolutePos - nodeabspos, info.Text.Length);
+						var ancestor = node1.Parent;
+						while (ancestor.GetLevel() > nodelvl && ancestor.Parent != null)
+							ancestor = ancestor.Parent;
+						int nodeabspos = ancestor is XmlNode ? this.document.FindNodeAbsolutePosition((XmlNode)ancestor) : 0;
+						string ancestorText = ancestor.ToString();
+						string newtxt = ancestorText.Remove(textAbsolutePos - nodeabspos, info.Text.Length);
 
-						if (p is XmlNode)
-							SetNodeText((XmlNode)p, newtxt);
+						if (ancestor is XmlNode)
+							SetNodeText((XmlNode)ancestor, newtxt);
 						else
 						{
-							XmlDocument doc = (XmlDocument)p;
+							XmlDocument doc = (XmlDocument)ancestor;
 							ChangeableItemsCollection<XmlNode> parsedNodes;
 							if (TryParseText(newtxt, out parsedNodes))
 							{
