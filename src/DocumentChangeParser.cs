@@ -519,16 +519,16 @@ namespace ASPhere
 			{
 				UndoBlockCollection cols = new UndoBlockCollection();
 
-				foreach (UndoBlock blk in oldUndoBuffer[i])
+				foreach (UndoBlock block in oldUndoBuffer[i])
 				{
-					UndoBlock blk2 = new UndoBlock();
+					UndoBlock inverseBlock = new UndoBlock();
 					// Inverting a step swaps insert and delete; position and text stay the same.
-					blk2.Action = blk.Action == UndoAction.DeleteRange ? UndoAction.InsertRange : UndoAction.DeleteRange;
-					blk2.Position = blk.Position;
-					blk2.RowModified = blk.RowModified;
-					blk2.Text = blk.Text;
+					inverseBlock.Action = block.Action == UndoAction.DeleteRange ? UndoAction.InsertRange : UndoAction.DeleteRange;
+					inverseBlock.Position = block.Position;
+					inverseBlock.RowModified = block.RowModified;
+					inverseBlock.Text = block.Text;
 
-					cols.Add(blk2);
+					cols.Add(inverseBlock);
 				}
 
 				differences.Add(cols);
