@@ -517,7 +517,7 @@ namespace ASPhere
 			//2.1) every old operation must be removed from buffer, so inverse the oldbuffers actions
 			for (int i = equals; i < oldUndoBuffer.Count; i++)
 			{
-				UndoBlockCollection cols = new UndoBlockCollection();
+				UndoBlockCollection inverseStep = new UndoBlockCollection();
 
 				foreach (UndoBlock block in oldUndoBuffer[i])
 				{
@@ -528,10 +528,10 @@ namespace ASPhere
 					inverseBlock.RowModified = block.RowModified;
 					inverseBlock.Text = block.Text;
 
-					cols.Add(inverseBlock);
+					inverseStep.Add(inverseBlock);
 				}
 
-				differences.Add(cols);
+				differences.Add(inverseStep);
 			}
 
 			//2.2) and every new operation
