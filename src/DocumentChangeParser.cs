@@ -149,14 +149,14 @@ namespace ASPhere
 			for (int i = 0; i < syntaxDocument.UndoStep; i++)
 				newUndoBuffer.Add(syntaxDocument.UndoBuffer[i]);
 
-			UndoBuffer undoDifferances = GetUndoDifferences(oldUndoBuffer, newUndoBuffer);
+			UndoBuffer undoDifferences = GetUndoDifferences(oldUndoBuffer, newUndoBuffer);
 			
 			// A plain edit with an empty undo history, or no difference at all, means the undo
 			// buffer has not caught up yet. The undo-buffer event then triggers a new parse, and
 			// oldText is frozen until it does. Note that this early return leaves parsing set to
 			// true.
 			if (!syntaxDocument.PerformingUndoRedo && syntaxDocument.UndoStep == 0 ||
-				undoDifferances.Count == 0)
+				undoDifferences.Count == 0)
 			{
 				waitForUndoBufferChange = true;
 				return;
@@ -168,7 +168,7 @@ namespace ASPhere
 			oldUndoBuffer.AddRange(newUndoBuffer);
 
 			//Convert to (absoluteStartPosition, changedText)
-			ICollection<ContinuousTextInfo> changedTexts = FindChangedText(undoDifferances);
+			ICollection<ContinuousTextInfo> changedTexts = FindChangedText(undoDifferences);
 
 			//Parse
 			foreach (ContinuousTextInfo info in changedTexts)
