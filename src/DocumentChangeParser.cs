@@ -505,8 +505,8 @@ namespace ASPhere
 			int equals = 0;
 
 			// Entries are compared by reference, so only the same step objects count as unchanged.
-			while (oldUndoBuffer.Count > equals && newUndo.Count > equals &&
-				oldUndoBuffer[equals] == newUndo[equals])
+			while (oldUndo.Count > equals && newUndo.Count > equals &&
+				oldUndo[equals] == newUndo[equals])
 			{
 				//nothing was undone / nothing happened
 				equals++;
@@ -515,11 +515,11 @@ namespace ASPhere
 			//2) Add every new operation
 
 			//2.1) every old operation must be removed from buffer, so inverse the oldbuffers actions
-			for (int i = equals; i < oldUndoBuffer.Count; i++)
+			for (int i = equals; i < oldUndo.Count; i++)
 			{
 				UndoBlockCollection inverseStep = new UndoBlockCollection();
 
-				foreach (UndoBlock block in oldUndoBuffer[i])
+				foreach (UndoBlock block in oldUndo[i])
 				{
 					UndoBlock inverseBlock = new UndoBlock();
 					// Inverting a step swaps insert and delete; position and text stay the same.
