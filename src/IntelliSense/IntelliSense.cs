@@ -930,11 +930,11 @@ namespace ASPhere.IntelliSense
 			// Otherwise they are skipped.
 			if (showInsertedAttributes)
 			{
-				foreach (System.Xml.XmlNode XmlNode in refElem)
+				foreach (System.Xml.XmlNode node in refElem)
 				{
-					if (XmlNode.Name == "attribute")
+					if (node.Name == "attribute")
 					{
-						System.Xml.XmlElement attribute = (System.Xml.XmlElement)XmlNode;
+						System.Xml.XmlElement attribute = (System.Xml.XmlElement)node;
 						string name = attribute.GetAttribute("name");
 						if ((showInsertedAttributes || !containsAttr(name)) && ASPhere.Utils.Utils.CheckVersion(ReferenceDocumentManager.Instance.AspVersion, attribute.GetAttribute("version")))
 						{
@@ -945,11 +945,11 @@ namespace ASPhere.IntelliSense
 			}
 			else
 			{
-				foreach (System.Xml.XmlNode XmlNode in refElem)
+				foreach (System.Xml.XmlNode node in refElem)
 				{
-					if (XmlNode.Name == "attribute")
+					if (node.Name == "attribute")
 					{
-						System.Xml.XmlElement attribute = (System.Xml.XmlElement)XmlNode;
+						System.Xml.XmlElement attribute = (System.Xml.XmlElement)node;
 						string name = attribute.GetAttribute("name");
 						if (!containsAttr(name) && ASPhere.Utils.Utils.CheckVersion(ReferenceDocumentManager.Instance.AspVersion, attribute.GetAttribute("version")))
 						{
@@ -964,11 +964,11 @@ namespace ASPhere.IntelliSense
 
 		private System.Xml.XmlElement GetAttributeElem(System.Xml.XmlElement elem, string attributeName)
 		{
-			foreach (System.Xml.XmlNode XmlNode in elem)
+			foreach (System.Xml.XmlNode node in elem)
 			{
-				if (XmlNode.Name == "attribute")
+				if (node.Name == "attribute")
 				{
-					System.Xml.XmlElement attribute = (System.Xml.XmlElement)XmlNode;
+					System.Xml.XmlElement attribute = (System.Xml.XmlElement)node;
 					if (attribute.GetAttribute("name") == attributeName && ASPhere.Utils.Utils.CheckVersion(ReferenceDocumentManager.Instance.AspVersion, attribute.GetAttribute("version")))
 						return attribute;
 				}
