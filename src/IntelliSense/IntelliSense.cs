@@ -862,14 +862,13 @@ namespace ASPhere.IntelliSense
 
 			for (int i = 0; i < refElem.ChildNodes.Count; i++)
 			{
-				System.Xml.XmlNode nodeElemOrNull = ReferenceDocumentManager.Instance.GetChildAtIndex(refElem, i, true);
+				System.Xml.XmlElement element = ReferenceDocumentManager.Instance.GetChildAtIndex(refElem, i, true);
 				// Only "element" children of the reference node count. GetChildAtIndex may also
 				// return null, which is skipped.
-				if (nodeElemOrNull == null || nodeElemOrNull.Name != "element")
+				if (element == null || element.Name != "element")
 					continue;
 				else
 				{
-					System.Xml.XmlElement element = (System.Xml.XmlElement)nodeElemOrNull;
 					string name = element.GetAttribute("name");
 					if (!(string.IsNullOrEmpty(filter) || name.StartsWith(filter)))
 						continue;
