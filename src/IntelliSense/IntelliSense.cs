@@ -419,7 +419,7 @@ namespace ASPhere.IntelliSense
 		{
 			return TryShowISense('\0');
 		}
-		private bool TryShowISense(char typedText)
+		private bool TryShowISense(char typedChar)
 		{
 			intelliSenseCancelled = false;
 			int documentCharPosition = codeEditor.Document.PointToIntPos(codeEditor.Caret.Position);
@@ -494,7 +494,7 @@ namespace ASPhere.IntelliSense
 					else if (positionInNode.Type == PositionInsideNodeType.TextContent)
 					{
 						//<a>cont|ent</a>
-						if (!AddWhiteSpaceISenseItems(iItemList, targetNode, positionInNode, char.IsWhiteSpace(typedText) ? '\0' : typedText))
+						if (!AddWhiteSpaceISenseItems(iItemList, targetNode, positionInNode, char.IsWhiteSpace(typedChar) ? '\0' : typedChar))
 							return false;
 					}
 				}
@@ -504,9 +504,9 @@ namespace ASPhere.IntelliSense
 				if (positionInNode.Type == PositionInsideNodeType.TextContent)
 				{
 					//<a>cont|ent</a>
-					if (char.IsWhiteSpace(typedText))
+					if (char.IsWhiteSpace(typedChar))
 						return false;
-					if (!AddWhiteSpaceXmlISenseItems(iItemList, targetNode, positionInNode, typedText))
+					if (!AddWhiteSpaceXmlISenseItems(iItemList, targetNode, positionInNode, typedChar))
 						return false;
 				}
 			}
@@ -656,7 +656,7 @@ namespace ASPhere.IntelliSense
 			return true;
 		}
 
-		private bool AddWhiteSpaceISenseItems(List<IntelliItem> items, XmlNode targetNode, PositionInsideNode positionInNode, char typedText)
+		private bool AddWhiteSpaceISenseItems(List<IntelliItem> items, XmlNode targetNode, PositionInsideNode positionInNode, char typedChar)
 		{
 			string parentPath = targetNode.Parent is XmlElement ? ((XmlElement)targetNode.Parent).GetPath() : "";
 			System.Xml.XmlElement templateElement = ReferenceDocumentManager.Instance.GetReferenceElement(parentPath);
@@ -683,7 +683,7 @@ namespace ASPhere.IntelliSense
 			// typing '<'.
 			if (closestStartTagPosition < 0)
 			{
-				if (typedText == '\0' || typedText == '<')
+				if (typedChar == '\0' || typedChar == '<')
 				{
 					if (templateElement != null)
 					{
@@ -770,7 +770,7 @@ namespace ASPhere.IntelliSense
 			return true;
 		}
 
-		private bool AddWhiteSpaceXmlISenseItems(List<IntelliItem> items, XmlNode targetNode, PositionInsideNode positionInNode, char typedText)
+		private bool AddWhiteSpaceXmlISenseItems(List<IntelliItem> items, XmlNode targetNode, PositionInsideNode positionInNode, char typedChar)
 		{
 			XmlTextNode textNode = (XmlTextNode)targetNode;
 			int closestStartTagPosition = textNode.Content.LastIndexOf('<', Math.Max(0, positionInNode.Position-1));
@@ -796,7 +796,7 @@ namespace ASPhere.IntelliSense
 					items.Add(new IntelliItem(string.Format("</{0}>", lastClosedElement.Name), "", ItemType.ElementClosingTag));
 				}
 				else
-					if (typedText == '\0' || typedText == '<')
+					if (typedChar == '\0' || typedChar == '<')
 					{
 						items.Add(new IntelliItem("<!--  -->", "Comment", ItemType.Comment));
 						items.Add(new IntelliItem("<![CDATA[  ]]>", "CDATA section", ItemType.CDataSection));
