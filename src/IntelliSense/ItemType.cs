@@ -14,7 +14,7 @@ namespace ASPhere.IntelliSense
 		/// </summary>
 		Attribute,
 		/// <summary>
-		/// Attribute value, needs <see cref="IListItemHtmlDescription.Name"/> set with name of the attribute, 
+		/// Attribute value, needs <see cref="IntelliItem.Name"/> set with name of the attribute, 
 		/// otherwise results in invalid xml.
 		/// </summary>
 		AttributeValue,
