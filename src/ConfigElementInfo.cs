@@ -32,7 +32,7 @@ namespace ASPhere
 			if (isInReference)
 			{
 				IEnumerable<AttributeInfo> ainfo = GetAttributesInfo();
-				bool DIA = XmlSettings.Instance.GetBoolValue("DontInsertDefault");
+				bool dontInsertDefault = XmlSettings.Instance.GetBoolValue("DontInsertDefault");
 				foreach (AttributeInfo inf in ainfo)
 				{
 					// Walks backwards so RemoveAt never shifts an unvisited index; break takes
@@ -54,7 +54,7 @@ namespace ASPhere
 					{
 						// Required attributes always get a value on new elements, others only when
 						// DontInsertDefault is off.
-						if (inf.Required || !DIA)
+						if (inf.Required || !dontInsertDefault)
 						{
 							//Special processing for options, which can be separated by |
 							if (inf.Options.Split('|').Length > 1)
