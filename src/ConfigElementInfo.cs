@@ -81,21 +81,21 @@ namespace ASPhere
 				System.Xml.XmlElement el = node as System.Xml.XmlElement;
 				if (el != null && el.Name == "attribute")
 				{
-					AttributeType at;
+					AttributeType type;
 					switch (el.GetAttribute("type").ToLower())
 					{
 						case "int":
-							at = AttributeType.Int;
+							type = AttributeType.Int;
 							break;
 						case "timespan":
-							at = AttributeType.TimeSpan;
+							type = AttributeType.TimeSpan;
 							break;
 						case "hash":
-							at = AttributeType.Hash;
+							type = AttributeType.Hash;
 							break;
 						// A missing or unknown type is treated as String.
 						default:
-							at = AttributeType.String;
+							type = AttributeType.String;
 							break;
 					}
 					AttributeInfo info = new AttributeInfo(el.GetAttribute("name"),
@@ -104,7 +104,7 @@ namespace ASPhere
 						el.GetAttribute("version"),
 						el.GetAttribute("default"),
 						el.GetAttribute("options"),
-						at);
+						type);
 					lst.Add(info);
 				}
 			}
