@@ -181,8 +181,8 @@ namespace ASPhere
 
         void InsertNewTextNode(IChildNodesParent parent, string wSpaceText, int position)
         {
-            XmlTextNode lastChild = new XmlTextNode(wSpaceText);
-            parent.ChildNodes.Insert(position, lastChild);
+            XmlTextNode textNode = new XmlTextNode(wSpaceText);
+            parent.ChildNodes.Insert(position, textNode);
         }
 
         void TryFormatTextNode(XmlTextNode textNode, string whiteString)
