@@ -313,16 +313,16 @@ namespace ASPhere
                     IsFlagSet(searchOpt, SearchOptions.AttributeDescription))
                 {
                     //find the element in reference
-                    string elementFullPath = element.Text;
+                    string elementDisplayPath = element.Text;
                     // The path is built root first from node texts, joined with '\': the display
                     // path. The node's FullPath holds the element names.
                     TreeNode parentNode;
                     for (parentNode = element.Parent;
                         parentNode != null;
                         parentNode = parentNode.Parent)
-                        elementFullPath = parentNode.Text + @"\" + elementFullPath;
+                        elementDisplayPath = parentNode.Text + @"\" + elementDisplayPath;
                     
-                    XmlElement refElement = GetReferenceElement(((TreeNodeEx)element).FullPath, elementFullPath);
+                    XmlElement refElement = GetReferenceElement(((TreeNodeEx)element).FullPath, elementDisplayPath);
                     if (refElement != null)
                     {
                         //search attributes
