@@ -94,9 +94,9 @@ namespace ASPhere
 				set { absolutePosition = value; }
 			}
 
-			public ContinuousTextInfo(int point, string text, UndoAction changeAction)
+			public ContinuousTextInfo(int absolutePosition, string text, UndoAction changeAction)
 			{
-				this.absolutePosition = point;
+				this.absolutePosition = absolutePosition;
 				this.text = text;
 				this.ChangeAction = changeAction;
 			}
@@ -480,9 +480,9 @@ namespace ASPhere
 				UndoBlockCollection undoBlockCollection = undoBuffer[i];
 				foreach (UndoBlock undoBlock in undoBlockCollection)
 				{
-					int point = syntaxDocument.PointToIntPos(undoBlock.Position);
+					int absolutePosition = syntaxDocument.PointToIntPos(undoBlock.Position);
 
-					ContinuousTextInfo info = new ContinuousTextInfo(point, undoBlock.Text, undoBlock.Action);
+					ContinuousTextInfo info = new ContinuousTextInfo(absolutePosition, undoBlock.Text, undoBlock.Action);
 					list.Add(info);
 				}
 			}
