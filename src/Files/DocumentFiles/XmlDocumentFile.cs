@@ -163,12 +163,12 @@ namespace ASPhere.Files.DocumentFiles
 				Reformat();
 			}
 
-			String text = outputDocument.ToString();
+			String textToSave = outputDocument.ToString();
 			FileStream fs = null;
 			try
 			{
                 saving = true;
-				DocumentFileSavingEventArgs args = new DocumentFileSavingEventArgs(text);
+				DocumentFileSavingEventArgs args = new DocumentFileSavingEventArgs(textToSave);
 				OnDocumentFileSaving(args);
 
 				// FileMode.Create truncates an existing file before writing.
