@@ -111,7 +111,7 @@ namespace ASPhere.Files.DocumentFiles
 			{
 				if (!isDocumentNodesParsed)
 					ParseDocumentNodes();
-				return (ICollection<NodeInfo>)documentNodes;
+				return documentNodes;
 			}
 		}
 
