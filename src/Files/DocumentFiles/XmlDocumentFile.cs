@@ -226,14 +226,14 @@ namespace ASPhere.Files.DocumentFiles
 			string[] parts = path.Split('\\');
 			while (i < parts.Length)
 			{
-				bool wasTesting = false;
+				bool elementExists = false;
 				string part = parts[i];
 				foreach (XmlNode cNode in node)
 				{
 					XmlElement element = cNode as XmlElement;
 					if (element != null && element.Name == part)
 					{
-						wasTesting = true;
+						elementExists = true;
 						i++;
 						node = element;
 						break;
@@ -242,7 +242,7 @@ namespace ASPhere.Files.DocumentFiles
 
 				// When the next part is the last, fall through so it is inserted even if a
 				// same-named element exists.
-				if (wasTesting && (i != parts.Length - 1))
+				if (elementExists && (i != parts.Length - 1))
 				{
 					continue;
 				}
