@@ -85,7 +85,7 @@ namespace ASPhere.Files.DocumentFiles
 					continue;
 				}
 
-				bool wasTesting = false;
+				bool elementExists = false;
 				bool doNext = false;
 				foreach (XmlNode cNode in node)
 				{
@@ -96,7 +96,7 @@ namespace ASPhere.Files.DocumentFiles
 							node = element;
 							doNext = true;
 						}
-						wasTesting = true;
+						elementExists = true;
 						break;
 					}
 				}
@@ -108,7 +108,7 @@ namespace ASPhere.Files.DocumentFiles
 
 				// i == parts.Length - 1 means that element is last and testing expression is only fake
 				System.Xml.XmlElement refNode = ReferenceDocumentManager.Instance.GetReferenceElement(curPath, curDisplayPath);
-				if (i == parts.Length - 1 && wasTesting && refNode != null) {
+				if (i == parts.Length - 1 && elementExists && refNode != null) {
 					multipleElements = refNode.GetAttribute("multiple") == "true";
 				}
 
@@ -116,7 +116,7 @@ namespace ASPhere.Files.DocumentFiles
 				// when absent, unknown to the reference, or marked multiple="true". Example: with
 				// c present and its reference entry not multiple, "a\b\c" creates nothing and
 				// returns an empty list.
-				if (i < parts.Length - 1 || (i == parts.Length - 1 && (!wasTesting || refNode == null || multipleElements)))
+				if (i < parts.Length - 1 || (i == parts.Length - 1 && (!elementExists || refNode == null || multipleElements)))
 				{
 					//create
 					XmlElement newElement = node.InsertElement(parts[i]);
