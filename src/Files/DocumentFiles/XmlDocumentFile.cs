@@ -658,9 +658,9 @@ namespace ASPhere.Files.DocumentFiles
 		/// </summary>
 		protected virtual ICollection<ElementInfo> CreateElementInfo(XmlElement el, ElementInfo parentInfo, int index)
 		{
-            List<ElementInfo> oldAddedNodes = new List<ElementInfo>();
+            List<ElementInfo> createdElements = new List<ElementInfo>();
 			ElementInfo eInfo = new ElementInfo(el);
-            oldAddedNodes.Add(eInfo);
+            createdElements.Add(eInfo);
 			SetElementInfoParent(eInfo, parentInfo, index);
 
 			foreach (XmlNode tNode in el.ChildNodes)
@@ -668,12 +668,12 @@ namespace ASPhere.Files.DocumentFiles
 				if (tNode is XmlElement)
 				{
 					eInfo.Children.SuppressChangeEvents();
-                    oldAddedNodes.AddRange(CreateElementInfo(tNode as XmlElement, eInfo));
+                    createdElements.AddRange(CreateElementInfo(tNode as XmlElement, eInfo));
 					eInfo.Children.ResumeChangeEvents(true);
 				}
 			}
 
-            return oldAddedNodes;
+            return createdElements;
 		}
 
 		/// <summary>
