@@ -149,7 +149,7 @@ namespace ASPhere.Files.DocumentFiles
 
 		private ICollection<ElementInfo> CreateElementInfo(XmlElement el, ElementInfo parentInfo, int index, string displayName, System.Xml.XmlElement refElement)
 		{
-			List<ElementInfo> oldAddedNodes = new List<ElementInfo>();
+			List<ElementInfo> createdElements = new List<ElementInfo>();
 			ConfigElementInfo eInfo;
 			if (refElement != null) {
 				eInfo = new ConfigElementInfo(el, refElement.GetAttribute("description"), refElement.GetAttribute("version"), refElement.GetAttribute("url"), displayName);
@@ -160,7 +160,7 @@ namespace ASPhere.Files.DocumentFiles
 			SetElementInfoParent(eInfo, parentInfo, index);
 			eInfo.PrepareAttributes(creatingElement && !isParsing);
 
-			oldAddedNodes.Add(eInfo);
+			createdElements.Add(eInfo);
 
 			foreach (XmlNode tNode in el.ChildNodes)
 			{
@@ -169,12 +169,12 @@ namespace ASPhere.Files.DocumentFiles
 					eInfo.Children.SuppressChangeEvents();
 					// A child's reference entry is looked up by the parent's display path plus the
 					// child's name.
-					oldAddedNodes.AddRange(CreateElementInfo(tNode as XmlElement, eInfo, eInfo.Children.Count, null, ReferenceDocumentManager.Instance.GetReferenceElement(eInfo.GetDisplayPath() + "\\" + (tNode as XmlElement).Name)));
+					createdElements.AddRange(CreateElementInfo(tNode as XmlElement, eInfo, eInfo.Children.Count, null, ReferenceDocumentManager.Instance.GetReferenceElement(eInfo.GetDisplayPath() + "\\" + (tNode as XmlElement).Name)));
 					eInfo.Children.ResumeChangeEvents(true);
 				}
 			}
 
-			return oldAddedNodes;
+			return createdElements;
 		}
 
 		/// <summary>
