@@ -387,20 +387,20 @@ namespace ASPhere.Files.DocumentFiles
 			// node goes in between. Example: after removal [t, A, t, B], newPosition 2 gives
 			// newIndex 4 and yields [t, A, t, B, t, E].
 			int newIndex = 0;
-			int countR = 0;
+			int elementCount = 0;
 
 			// find new position
 			foreach (XmlNode node in newParentElement.OutputElement.ChildNodes)
 			{
                 if(node is XmlElement)
                 {
-                    if (countR >= newPosition)
+                    if (elementCount >= newPosition)
                         break;
 
                     if (backward)
                         newIndex = node.Position + 1;
 
-                    countR++;
+                    elementCount++;
                 }
 
                 if(!backward)
