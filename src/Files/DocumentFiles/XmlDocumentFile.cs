@@ -470,15 +470,15 @@ namespace ASPhere.Files.DocumentFiles
 			if (!isParsed)
 				return null;
 
-			XmlDocument.FoundNodes node = outputDocument.FindNodeByPosition(position);
-			if (node == null)
+			XmlDocument.FoundNodes nodes = outputDocument.FindNodeByPosition(position);
+			if (nodes == null)
 				return null;
 
             XmlNode foundNode = null;
-            if (node.Node1 is XmlElement)
-                foundNode = node.Node1;
-            else if (node.Node2 is XmlElement)
-                foundNode = node.Node2;
+            if (nodes.Node1 is XmlElement)
+                foundNode = nodes.Node1;
+            else if (nodes.Node2 is XmlElement)
+                foundNode = nodes.Node2;
 
             if(foundNode is XmlElement && isParsed)
                 return FindElementInfo(foundNode as XmlElement);
