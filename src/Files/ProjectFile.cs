@@ -255,7 +255,7 @@ namespace ASPhere.Files
             // throws.
             if (projectName == string.Empty) { throw new Exception("Missing project name"); }
 
-            XmlElement tmp;
+            XmlElement fileElement;
             DocumentFiles.FileType type;
             string path, alias, typeAttr;
             // Entries are appended to the existing list; other child elements are ignored.
@@ -263,13 +263,13 @@ namespace ASPhere.Files
             {
                 if (n.Name == "file") // this will be the only element for now but later there may be more
                 {
-                    tmp = (XmlElement)n;
-                    path = tmp.GetAttribute("path");
-                    alias = tmp.GetAttribute("alias");
+                    fileElement = (XmlElement)n;
+                    path = fileElement.GetAttribute("path");
+                    alias = fileElement.GetAttribute("alias");
 
-                    if (tmp.HasAttribute("fileType"))
+                    if (fileElement.HasAttribute("fileType"))
                     {
-                        typeAttr = tmp.GetAttribute("fileType");
+                        typeAttr = fileElement.GetAttribute("fileType");
                         // Enum.Parse is case-sensitive here and throws ArgumentException for an
                         // unknown name.
                         type = (FileType)Enum.Parse(typeof(FileType), typeAttr);
