@@ -69,7 +69,7 @@ namespace ASPhere.Files
         private List<ProjectFileInfo> documents = new List<ProjectFileInfo>();
 
         /// <summary>
-        /// Gets the documents in this project. Not all documents are opened and these are represented by ProjectInfo
+        /// Gets the documents in this project. Not all documents are opened and these are represented by ProjectFileInfo
         /// </summary>
         /// <value>The documents.</value>
         public ProjectFileInfo[] Documents
