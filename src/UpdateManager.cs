@@ -175,11 +175,11 @@ namespace ASPhere
             }
         }
 
-        private void OnErrorOccured(ErrorEventArgs e)
+        private void OnErrorOccurred(ErrorEventArgs e)
         {
-            if (ErrorOccured != null)
+            if (ErrorOccurred != null)
             {
-                ErrorOccured(this, e);
+                ErrorOccurred(this, e);
             }
         }
 
@@ -217,7 +217,7 @@ namespace ASPhere
             get { return lastUpdateCheck; }
         }
 
-        public event EventHandler<ErrorEventArgs> ErrorOccured;
+        public event EventHandler<ErrorEventArgs> ErrorOccurred;
         public event EventHandler<UpdateCheckCompletedEventArgs> CheckCompleted;
         public event EventHandler<DownloadProgressChangedEventArgs> DownloadProgressChanged;
         public event EventHandler<UpdateCompletedEventArgs> UpdateCompleted;
@@ -264,7 +264,7 @@ namespace ASPhere
             }
             catch (Exception e)
             {
-                OnErrorOccured(new ErrorEventArgs(e));
+                OnErrorOccurred(new ErrorEventArgs(e));
                 return;
             }
         }
@@ -376,7 +376,7 @@ namespace ASPhere
                 }
                 catch (Exception ex)
                 {
-                    OnErrorOccured(new ErrorEventArgs(ex));
+                    OnErrorOccurred(new ErrorEventArgs(ex));
                 }
                 finally
                 {

@@ -272,7 +272,7 @@ namespace ASPhere.Tests
 			IWebProxy proxy = WebRequest.DefaultWebProxy;
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port + "/");
 			updates.CheckCompleted += onChecked;
-			updates.ErrorOccured += onError;
+			updates.ErrorOccurred += onError;
 			Func<string, bool> check = text =>
 			{
 				pad = text;
@@ -321,7 +321,7 @@ namespace ASPhere.Tests
 			finally
 			{
 				updates.CheckCompleted -= onChecked;
-				updates.ErrorOccured -= onError;
+				updates.ErrorOccurred -= onError;
 				WebRequest.DefaultWebProxy = proxy;
 				listener.Close();
 			}

@@ -105,7 +105,7 @@ namespace ASPhere.Forms
 			projectExplorer.OpenFileClicked += delegate { OpenProjectFile(); };
 			projectExplorer.ExcludeFromProjectClicked += delegate { ExcludeFromProject(); };
 			UpdateManager.Instance.CheckCompleted += delegate(object sender, UpdateCheckCompletedEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => UpdateCheckCompleted(e))); };
-			UpdateManager.Instance.ErrorOccured += delegate(object sender, ASPhere.ErrorEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => UpdateCheckCompleted(new UpdateCheckCompletedEventArgs(e.Exception)))); };
+			UpdateManager.Instance.ErrorOccurred += delegate(object sender, ASPhere.ErrorEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => UpdateCheckCompleted(new UpdateCheckCompletedEventArgs(e.Exception)))); };
 			UpdateManager.Instance.DownloadProgressChanged += delegate(object sender, DownloadProgressChangedEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => statusLabel.Text = string.Format("Downloading the update: {0} of {1} bytes", e.DownloadedBytes, e.TotalBytes))); };
 			UpdateManager.Instance.UpdateCompleted += delegate(object sender, UpdateCompletedEventArgs e) { this.SafeBeginInvoke(new MethodInvoker(() => UpdateCompleted(e))); };
 			SelectionChanged();
