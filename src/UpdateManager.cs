@@ -145,8 +145,8 @@ namespace ASPhere
         private const string MONTH_XPATH = "XML_DIZ_INFO/Program_Info/Program_Release_Month";
         private const string DAY_XPATH = "XML_DIZ_INFO/Program_Info/Program_Release_Day";
         private const string YEAR_XPATH = "XML_DIZ_INFO/Program_Info/Program_Release_Year";
-        private const string UPDATE_SIZE = "XML_DIZ_INFO/Program_Info/File_Info/File_Size_Bytes";
-        private const string RELEASE_NOTES = "XML_DIZ_INFO/Program_Info/Program_Change_Info";
+        private const string SIZE_XPATH = "XML_DIZ_INFO/Program_Info/File_Info/File_Size_Bytes";
+        private const string NOTES_XPATH = "XML_DIZ_INFO/Program_Info/Program_Change_Info";
 
         private const bool IS_BETA = false;
 
@@ -340,8 +340,8 @@ namespace ASPhere
                             XmlElement monthEl = doc.SelectSingleNode(MONTH_XPATH) as XmlElement;
                             XmlElement dayEl = doc.SelectSingleNode(DAY_XPATH) as XmlElement;
                             XmlElement yearEl = doc.SelectSingleNode(YEAR_XPATH) as XmlElement;
-                            XmlElement sizeEl = doc.SelectSingleNode(UPDATE_SIZE) as XmlElement;
-                            XmlElement notesEl = doc.SelectSingleNode(RELEASE_NOTES) as XmlElement;
+                            XmlElement sizeEl = doc.SelectSingleNode(SIZE_XPATH) as XmlElement;
+                            XmlElement notesEl = doc.SelectSingleNode(NOTES_XPATH) as XmlElement;
                             DateTime? publishedDate = null;
                             long updateSize = 0;
                             if (monthEl != null && dayEl != null && yearEl != null)
