@@ -20,45 +20,41 @@ namespace ASPhere.Interop {
 		}
 
 		public void NewConfigDocument() {
-			MethodInvoker invoker = null;
 			MainForm mainForm = Utils.Utils.FindMainForm();
 			if (mainForm != null) {
-				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
+				mainForm.SafeInvoke(new MethodInvoker(() => {
 					mainForm.CreateNewFile(Files.DocumentFiles.FileType.WebConfig);
 					mainForm.Activate();
-				})));
+				}));
 			}
 		}
 
 		public void NewXmlDocument() {
-			MethodInvoker invoker = null;
 			MainForm mainForm = Utils.Utils.FindMainForm();
 			if (mainForm != null) {
-				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
+				mainForm.SafeInvoke(new MethodInvoker(() => {
 					mainForm.CreateNewFile(Files.DocumentFiles.FileType.XML);
 					mainForm.Activate();
-				})));
+				}));
 			}
 		}
 
 		public void NewTextDocument() {
-			MethodInvoker invoker = null;
 			MainForm mainForm = Utils.Utils.FindMainForm();
 			if (mainForm != null) {
-				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
+				mainForm.SafeInvoke(new MethodInvoker(() => {
 					mainForm.CreateNewFile(Files.DocumentFiles.FileType.Text);
 					mainForm.Activate();
-				})));
+				}));
 			}
 		}
 
 		public void Activate() {
-			MethodInvoker invoker = null;
 			MainForm mainForm = Utils.Utils.FindMainForm();
 			if (mainForm != null) {
-				mainForm.SafeInvoke(invoker ?? (invoker = new MethodInvoker(() => {
+				mainForm.SafeInvoke(new MethodInvoker(() => {
 					mainForm.Activate();
-				})));
+				}));
 			}
 		}
 
