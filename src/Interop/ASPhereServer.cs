@@ -101,9 +101,9 @@ namespace ASPhere.Interop {
 		internal void OnServerClosed() {
 			if (closed != null) {
 				ClosedHandler handler = null;
-				foreach (var @delegate in closed.GetInvocationList()) {
+				foreach (var subscriber in closed.GetInvocationList()) {
 					try {
-						handler = (ClosedHandler)@delegate;
+						handler = (ClosedHandler)subscriber;
 						handler();
 					}
 					catch (Exception) {
