@@ -249,21 +249,21 @@ namespace ASPhere.Interop {
 		private IChannel channel;
 
 		public void Initialize() {
-			ListDictionary listDic = new ListDictionary();
-			listDic.Add("rejectRemoteRequests", "true");
-			listDic.Add("secure", "false");
-			listDic.Add("exclusiveAddressUse", "false");
+			ListDictionary channelProps = new ListDictionary();
+			channelProps.Add("rejectRemoteRequests", "true");
+			channelProps.Add("secure", "false");
+			channelProps.Add("exclusiveAddressUse", "false");
 			if (Environment.OSVersion.Platform == PlatformID.Win32Windows) {
-				listDic.Add("port", 18085);
-				channel = new TcpChannel(listDic, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider() {
+				channelProps.Add("port", 18085);
+				channel = new TcpChannel(channelProps, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider() {
 					TypeFilterLevel = TypeFilterLevel.Full
 				});
 				ChannelServices.RegisterChannel(channel, false);
 				internalRef = RemotingServices.Marshal(internalServer, Utils.Utils.InstanceString);
 			}
 			else {
-				listDic.Add("portName", Utils.Utils.InstanceString);
-				channel = new IpcChannel(listDic, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider() {
+				channelProps.Add("portName", Utils.Utils.InstanceString);
+				channel = new IpcChannel(channelProps, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider() {
 					TypeFilterLevel = TypeFilterLevel.Full
 				});
 				ChannelServices.RegisterChannel(channel, false);
