@@ -13,11 +13,11 @@ namespace ASPhere.GraphicNodes
 	{
 		public readonly ElementInfo Element;
 
-		private Boolean wrongVerison;
+		private Boolean wrongVersion;
 		public Boolean WrongVersion
 		{
-			get { return this.wrongVerison; }
-			set { this.wrongVerison = value; }
+			get { return this.wrongVersion; }
+			set { this.wrongVersion = value; }
 		}
 
 		private Boolean collapsed;
