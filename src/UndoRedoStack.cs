@@ -57,8 +57,7 @@ namespace ASPhere
             if (this.CanUndo)
             {
                 IStackFrame frame = this.undoStack.Pop();
-                IStackFrame item = frame.CreateOpposite();
-                this.redoStack.Push(item);
+                this.redoStack.Push(frame.CreateOpposite());
                 return frame;
             }
             return null;
