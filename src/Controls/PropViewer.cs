@@ -168,7 +168,7 @@ namespace ASPhere.Controls {
             AttributeChanger attrChanger = (AttributeChanger)sender;
             
             if (attrChanger != null) {
-                int top = 0;
+                int shift = 0;
                 propVSplitContainer.SuspendLayout();
                 // IsExpanded is the state before the click, so false means a details view is being
                 // opened.
@@ -187,11 +187,11 @@ namespace ASPhere.Controls {
 
                     // The shift for everything below: positive when opening, negative when
                     // closing, so an 80-pixel view moves the rows by +80 and later by -80.
-                    top = dtlView.Height;
+                    shift = dtlView.Height;
                 } else {
                     DetailsView dtlView = attrChanger.DetailsView;
                     if (dtlView != null) {
-                        top = -dtlView.Height;
+                        shift = -dtlView.Height;
                         dtlView.Dispose();
                     }
                 }
@@ -200,23 +200,23 @@ namespace ASPhere.Controls {
                     // The tolerance ensures that only controls below the clicked row move and the
                     // row itself stays.
                     if (ctrl.Top > attrChanger.Top + 10) {
-                        ctrl.Top += top;
+                        ctrl.Top += shift;
                     }
                 }
                 foreach (Control ctrl in propVSplitContainer.Panel2.Controls) {
                     if (ctrl.Top > attrChanger.Top + 10) {
-                        ctrl.Top += top;
+                        ctrl.Top += shift;
                     }
                 }
                 foreach (Control ctrl in Controls) {
                     // A view's Top is shifted by the scroll, the row's is not.
                     if (ctrl is DetailsView && ctrl.Top + VerticalScroll.Value > attrChanger.Top + 30) {
-                        ctrl.Top += top;
+                        ctrl.Top += shift;
                     }
                 }
                 // Growing or shrinking the container by the same amount keeps the scroll range in
                 // step with the open details views.
-                propVSplitContainer.Height += top;
+                propVSplitContainer.Height += shift;
                 propVSplitContainer.ResumeLayout();
             }
             HorizontalScroll.Value = tmpScroll;
